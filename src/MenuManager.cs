@@ -17,12 +17,23 @@ public class MenuManager : MonoBehaviour
     public ShelfMenu ShelfMenuPrefab;
     public AwayCashMenu AwayCashMenuPrefab;
 
+    /// <summary>
+    /// Set in Awake, which also opens MainMenu right away, so the MainMenu prefab must be assigned
+    /// before the scene loads.
+    /// </summary>
     public static MenuManager Instance { get; set; }
 
     public static bool updateLevelMenu, updateShelfMenu, updateBoostMenu;
+    /// <summary>
+    /// Cleared while a rewarded video plays and set again when it returns.
+    /// </summary>
     public static bool openAwayMenu = true;
     static int framesplit= 0;
     private Menu activeMenu;
+    /// <summary>
+    /// This stack is never pushed or read; only activeMenu is tracked, so a single menu is shown at
+    /// a time.
+    /// </summary>
     Stack<Menu> menuStack = new Stack<Menu>();
 
     void Awake()
@@ -36,6 +47,9 @@ public class MenuManager : MonoBehaviour
         Instance = null;
     }
 
+    /// <summary>
+    /// Instantiates the menu with type T.
+    /// </summary>
 	public void CreateInstance<T>() where T : Menu
 	{
 		var prefab = GetPrefab<T>();
@@ -67,6 +81,9 @@ public class MenuManager : MonoBehaviour
         }
 	}
 
+    /// <summary>
+    /// Opening the menu that is already active closes it instead.
+    /// </summary>
     public void ToggleMenu(Menu instance)
     {
         if (instance != activeMenu)
@@ -76,6 +93,10 @@ public class MenuManager : MonoBehaviour
 
     }
 
+    /// <summary>
+    /// Only one menu is active at a time: the previous one is deactivated before the new one is
+    /// shown.
+    /// </summary>
     public void OpenMenu(Menu instance)
     {
         // Closing first keeps at most one menu active at a time.
@@ -97,6 +118,7 @@ public class MenuManager : MonoBehaviour
     /// Returns the first public field declared on this class whose value is a T. Field order
     /// decides the winner if two fields hold compatible types. Unassigned fields are skipped, and
     /// if none match it throws MissingReferenceException.
+    /// NOTE - This method uses reflection, so don't use this often. Just do some caching if you really need it.
     /// </summary>
     private T GetPrefab<T>() where T : Menu
     {

@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// What the tests share: an empty world on a fresh save folder, and the launch scene's persistent
+/// objects made the way the start makes them.
+/// </summary>
+public static class Game
+{
+    /// <summary>
+    /// Empties the stand-in's world and the game's singletons, and points the save folder at a new
+    /// temporary one, which it returns.
+    /// </summary>
+    public static string NewWorld()
+    {
+        PlayerLoop.Reset();
+        GameControl.control = null;
+        SolidLevelInfo.info = null;
+        LanguageManager.lang = null;
+        Sound.soundCollection = null;
+        MenuManager.CloseUpdate();
+        Assets.SimpleAndroidNotifications.NotificationManager.CancelAll();
+        string folder = Path.Combine(Path.GetTempPath(), "bakery-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
+        return folder;
+    }
+
+    /// <summary>
+    /// Makes the launch scene's persistent objects in the start's order and runs one frame.
+    /// </summary>
+    public static GameControl Launch()
+    {
+        new GameObject("SolidLevelInfo").AddComponent<SolidLevelInfo>();
+        new GameObject("GameControl").AddComponent<GameControl>();
+        new GameObject("LanguageManager").AddComponent<LanguageManager>();
+        GameObject sound = new GameObject("Sound");
+        sound.AddComponent<AudioSource>();
+        sound.AddComponent<AudioSource>();
+        sound.AddComponent<Sound>();
+        PlayerLoop.Frame(0.02f);
+        return GameControl.control;
+    }
+
+    /// <summary>
+    /// Runs frames of the given length for the given game time in seconds.
+    /// </summary>
+    public static void Run(float seconds, float deltaTime = 0.02f)
+    {
+        for (float t = 0; t < seconds; t += deltaTime)
+        {
+            PlayerLoop.Frame(deltaTime);
+        }
+    }
+
+    /// <summary>
+    /// A child object under the parent, as a scene or prefab would hold it.
+    /// </summary>
+    public static GameObject Child(GameObject parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.SetParent(parent.transform);
+        return child;
+    }
+}
