@@ -248,7 +248,7 @@ public class GameControl : MonoBehaviour
                 try
                 {
                     BinaryFormatter bf = new BinaryFormatter();
-                    FileStream file = File.Open(Application.persistentDataPath + "/playerInfo." + end, FileMode.Open);
+                    using FileStream file = File.Open(Application.persistentDataPath + "/playerInfo." + end, FileMode.Open);
                     PlayerData data = (PlayerData)bf.Deserialize(file);
                     file.Close();
                     return true;
@@ -272,7 +272,7 @@ public class GameControl : MonoBehaviour
                 try
                 {
                     BinaryFormatter bf = new BinaryFormatter();
-                    FileStream file = File.Open(Application.persistentDataPath + "/playerInfo" + number + "." + end, FileMode.Open);
+                    using FileStream file = File.Open(Application.persistentDataPath + "/playerInfo" + number + "." + end, FileMode.Open);
                     SceneData data = (SceneData)bf.Deserialize(file);
                     file.Close();
                     return true;
@@ -544,7 +544,7 @@ public class GameControl : MonoBehaviour
             if (File.Exists(Application.persistentDataPath + "/playerInfo."+loadEnding))
             {
                 BinaryFormatter bf = new BinaryFormatter();
-                FileStream file = File.Open(Application.persistentDataPath + "/playerInfo." + loadEnding, FileMode.Open);
+                using FileStream file = File.Open(Application.persistentDataPath + "/playerInfo." + loadEnding, FileMode.Open);
                 PlayerData data = (PlayerData)bf.Deserialize(file);
                 file.Close();
 
@@ -577,7 +577,7 @@ public class GameControl : MonoBehaviour
                 if (File.Exists(Application.persistentDataPath + "/playerInfo" + i + "." + loadEnding))
                 {
                     BinaryFormatter bf = new BinaryFormatter();
-                    FileStream file = File.Open(Application.persistentDataPath + "/playerInfo" + i + "." + loadEnding, FileMode.Open);
+                    using FileStream file = File.Open(Application.persistentDataPath + "/playerInfo" + i + "." + loadEnding, FileMode.Open);
                     SceneData data = (SceneData)bf.Deserialize(file);
                     file.Close();
 
