@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's ad service, in test mode: no ad is shown; Show hands nextResult
-// to the caller's callback straight away.
+// to the caller's callback at the end of the next frame, as an ad that has been watched.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -26,7 +26,8 @@ namespace UnityEngine.Advertisements
 
         public static void Show(string placementId, ShowOptions showOptions)
         {
-            showOptions.resultCallback?.Invoke(IsReady(placementId) ? nextResult : ShowResult.Failed);
+            ShowResult result = IsReady(placementId) ? nextResult : ShowResult.Failed;
+            PlayerLoop.later += () => showOptions.resultCallback?.Invoke(result);
         }
     }
 }

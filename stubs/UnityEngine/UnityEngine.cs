@@ -464,6 +464,9 @@ namespace UnityEngine
     {
         internal static bool inFrame;
         internal static readonly List<Object> doomed = new List<Object>();
+
+        // Answers of outside services (the ad service) that arrive at the end of the next frame.
+        internal static Action later;
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 
@@ -489,6 +492,9 @@ namespace UnityEngine
             {
                 if (coroutines.Contains(c)) c.Step();
             }
+            Action due = later;
+            later = null;
+            due?.Invoke();
             inFrame = false;
             foreach (Object o in doomed.ToArray()) Object.DestroyNow(o);
             doomed.Clear();
@@ -509,6 +515,7 @@ namespace UnityEngine
             inFrame = false;
             doomed.Clear();
             coroutines.Clear();
+            later = null;
             Input.current = new Touch[0];
             Time.deltaTime = 0f;
             SceneManager.Clear();

@@ -87,10 +87,12 @@ public class BoostTests
 
         Advertisement.nextResult = ShowResult.Skipped;
         button.onClick.Invoke();
+        PlayerLoop.Frame(0.02f);
         Advertisement.nextResult = ShowResult.Finished;
         Assert.Equal("0", gc.getGesamtVermoegen().ToString());
         Assert.True(BoostMenu.Instance.isActiveAndEnabled);
         button.onClick.Invoke();
+        PlayerLoop.Frame(0.02f);
         Assert.Equal("4600", gc.getGesamtVermoegen().ToString());
         Assert.False(BoostMenu.Instance.isActiveAndEnabled);
 

@@ -160,6 +160,7 @@ public class StreetTests
         PlayerLoop.Focus(true);
         PlayerLoop.Frame(0.02f);
         shown.GetChild(6).GetComponent<Button>().onClick.Invoke(); // video watched: 300 x 2 more
+        PlayerLoop.Frame(0.02f);
         Assert.Equal("900", gc.getGesamtVermoegen().ToString());
         Assert.True(raycaster.enabled);
     }
