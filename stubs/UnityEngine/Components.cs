@@ -73,6 +73,7 @@ namespace UnityEngine
         public Mesh mesh => own ?? (own = new Mesh());
     }
 
+    [RequireComponent(typeof(MeshRenderer))]
     public class TextMesh : Component
     {
         public string text = "";

@@ -15,8 +15,8 @@ public class BakeryJobsTests
         return child;
     }
 
-    // A stock counter: TextBoxManager sizes its font by the renderer's width.
-    static void Counter(GameObject parent, string name) => Part<TextMesh>(parent, name).AddComponent<MeshRenderer>();
+    // A stock counter: a TextMesh, whose MeshRenderer's width TextBoxManager reads to size the font.
+    static void Counter(GameObject parent, string name) => Part<TextMesh>(parent, name);
 
     static string Shown(Transform t, params string[] path)
     {
