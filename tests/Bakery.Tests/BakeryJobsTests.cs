@@ -24,19 +24,6 @@ public class BakeryJobsTests
         return t.GetComponent<TextMesh>().text;
     }
 
-    // The message bubble GameControl finds by tag; returns its text.
-    static Text Message()
-    {
-        GameObject box = new GameObject("TextMessage") { tag = "TextMessage" };
-        GameObject panel = Part<Image>(box, "Panel");
-        panel.AddComponent<RectTransform>();
-        Text text = Part<Text>(panel, "Text").GetComponent<Text>();
-        Game.Child(panel, "Cash");
-        Game.Child(panel, "SuperCash");
-        box.AddComponent<TextMessage>();
-        return text;
-    }
-
     // The silo row ZutatenVerwaltung looks up: Silo0..4, the forklift path An1 -> Z10 and its forklift.
     static GameObject ZutatenSilo(GameObject holder)
     {
@@ -186,25 +173,21 @@ public class BakeryJobsTests
         gc.lastopend = 1;
         gc.SceneVars[1].levelProd = 1000; // beyond the line's max level
         GameObject line = Bakery();
-        Text message = Message();
-        var holder = new GameObject("menu prefabs");
-        holder.SetActive(false);
-        GameObject main = Part<RectTransform>(holder, "MainMenu");
-        GameObject levelMenu = Part<RectTransform>(holder, "LevelMenu");
-        GameObject panel = Game.Child(levelMenu, "Panel");
-        for (int i = 0; i < 7; i++)
+        Text message = Game.MessageBox();
+        GameObject menus = Game.Menus((m, holder) =>
         {
-            GameObject slot = Game.Child(panel, "" + i);
-            for (int j = 0; j < 3; j++) Game.Child(slot, "" + j).AddComponent<Text>();
-        }
-        panel.transform.GetChild(6).gameObject.AddComponent<Button>();
-        GameObject menus = new GameObject("Menus");
-        menus.SetActive(false);
-        MenuManager manager = menus.AddComponent<MenuManager>();
-        manager.MainMenuPrefab = main.AddComponent<MainMenu>();
-        manager.LevelMenuPrefab = levelMenu.AddComponent<LevelMenu>();
-        ButtonMenu buttons = Game.Child(menus, "BottomMenu").AddComponent<ButtonMenu>();
-        menus.SetActive(true);
+            GameObject levelMenu = Game.Prefab(holder, "LevelMenu");
+            GameObject panel = Game.Child(levelMenu, "Panel");
+            for (int i = 0; i < 7; i++)
+            {
+                GameObject slot = Game.Child(panel, "" + i);
+                for (int j = 0; j < 3; j++) Game.Child(slot, "" + j).AddComponent<Text>();
+            }
+            panel.transform.GetChild(6).gameObject.AddComponent<Button>();
+            m.LevelMenuPrefab = levelMenu.AddComponent<LevelMenu>();
+            Game.Child(m.gameObject, "BottomMenu").AddComponent<ButtonMenu>();
+        });
+        ButtonMenu buttons = menus.transform.Find("BottomMenu").GetComponent<ButtonMenu>();
         PlayerLoop.Frame(0.02f);
 
         GameObject ramp = line.transform.Find("Abfuhr").gameObject;
@@ -248,7 +231,7 @@ public class BakeryJobsTests
         gc.addNewProduct();
         gc.lastopend = 2; // three silo slots
         GameControl.SceneData sv = gc.SceneVars[2];
-        Text message = Message();
+        Text message = Game.MessageBox();
         new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
         var holder = new GameObject("prefabs");
         holder.SetActive(false);

@@ -9,51 +9,12 @@ using Xunit;
 /// </summary>
 public class BoostTests
 {
-    // The message bubble GameControl finds by tag.
-    static void Message()
-    {
-        GameObject box = new GameObject("TextMessage") { tag = "TextMessage" };
-        GameObject panel = Game.Child(box, "Panel");
-        panel.AddComponent<RectTransform>();
-        panel.AddComponent<Image>();
-        Game.Child(panel, "Text").AddComponent<Text>();
-        Game.Child(panel, "Cash");
-        Game.Child(panel, "SuperCash");
-        box.AddComponent<TextMessage>();
-    }
-
     // n children, which the scripts reach by index.
     static GameObject[] Kids(GameObject parent, int n)
     {
         var kids = new GameObject[n];
         for (int i = 0; i < n; i++) kids[i] = Game.Child(parent, "" + i);
         return kids;
-    }
-
-    static T MenuPrefab<T>(GameObject holder) where T : Menu
-    {
-        GameObject menu = Game.Child(holder, typeof(T).Name);
-        menu.AddComponent<RectTransform>();
-        return menu.AddComponent<T>();
-    }
-
-    // A MenuManager with its MainMenu prefab and the prefabs set by the caller, and the bottom bar.
-    static ButtonMenu Menus(GameObject holder, Action<MenuManager> set)
-    {
-        GameObject go = new GameObject("MenuManager");
-        go.SetActive(false);
-        MenuManager manager = go.AddComponent<MenuManager>();
-        manager.MainMenuPrefab = MenuPrefab<MainMenu>(holder);
-        set(manager);
-        go.SetActive(true);
-        return new GameObject("ButtonMenu").AddComponent<ButtonMenu>();
-    }
-
-    static GameObject Holder()
-    {
-        var holder = new GameObject("prefabs");
-        holder.SetActive(false);
-        return holder;
     }
 
     static void RunUntil(Func<bool> done)
@@ -68,14 +29,17 @@ public class BoostTests
         Game.NewWorld();
         GameControl gc = Game.Launch();
         gc.SceneVars[0].idleCash = new BigNumber(10, 0);
-        Message();
-        GameObject holder = Holder();
-        BoostMenu prefab = MenuPrefab<BoostMenu>(holder);
-        GameObject[] panel = Kids(Kids(prefab.gameObject, 1)[0], 5);
-        foreach (GameObject text in Kids(panel[2], 5)) text.AddComponent<Text>();
-        panel[2].AddComponent<UnityAdsButton>();
-        panel[4].AddComponent<Text>();
-        ButtonMenu bar = Menus(holder, m => m.BoostMenuPrefab = prefab);
+        Game.MessageBox();
+        Game.Menus((m, holder) =>
+        {
+            GameObject prefab = Game.Prefab(holder, "BoostMenu");
+            GameObject[] panel = Kids(Kids(prefab, 1)[0], 5);
+            foreach (GameObject text in Kids(panel[2], 5)) text.AddComponent<Text>();
+            panel[2].AddComponent<UnityAdsButton>();
+            panel[4].AddComponent<Text>();
+            m.BoostMenuPrefab = prefab.AddComponent<BoostMenu>();
+        });
+        ButtonMenu bar = new GameObject("ButtonMenu").AddComponent<ButtonMenu>();
 
         bar.OnBoostPressed();
         Transform video = BoostMenu.Instance.transform.GetChild(0).GetChild(2);
@@ -109,17 +73,20 @@ public class BoostTests
         GameControl gc = Game.Launch();
         gc.SceneVars[0].idleCash = new BigNumber(10, 0);
         gc.incSuperCash(810);
-        Message();
-        GameObject holder = Holder();
-        BoostShopMenu prefab = MenuPrefab<BoostShopMenu>(holder);
-        GameObject[] rows = Kids(Kids(prefab.gameObject, 1)[0], 7);
-        for (int i = 1; i < 7; i++)
+        Game.MessageBox();
+        Game.Menus((m, holder) =>
         {
-            GameObject[] row = Kids(rows[i], 4);
-            foreach (GameObject label in Kids(row[2], 4)) label.AddComponent<Text>();
-            row[3].AddComponent<Button>();
-        }
-        Menus(holder, m => m.BoostShopMenuPrefab = prefab).OnBoostShopPressed();
+            GameObject prefab = Game.Prefab(holder, "BoostShopMenu");
+            GameObject[] rows = Kids(Kids(prefab, 1)[0], 7);
+            for (int i = 1; i < 7; i++)
+            {
+                GameObject[] row = Kids(rows[i], 4);
+                foreach (GameObject label in Kids(row[2], 4)) label.AddComponent<Text>();
+                row[3].AddComponent<Button>();
+            }
+            m.BoostShopMenuPrefab = prefab.AddComponent<BoostShopMenu>();
+        });
+        new GameObject("ButtonMenu").AddComponent<ButtonMenu>().OnBoostShopPressed();
         PlayerLoop.Frame(0.02f);
         Transform panel = BoostShopMenu.Instance.transform.GetChild(0);
         Func<string> shown = () => string.Concat(Array.ConvertAll(new[] { 1, 2, 3, 4, 5, 6 },
@@ -162,7 +129,8 @@ public class BoostTests
         Game.NewWorld();
         GameControl gc = Game.Launch();
         gc.SceneVars[0].idleCash = new BigNumber(1, 0);
-        GameObject holder = Holder();
+        var holder = new GameObject("prefabs");
+        holder.SetActive(false);
         GameObject value = Game.Child(holder, "VerdientesGeld");
         value.AddComponent<TextMesh>();
         value.AddComponent<TextAnimation>();

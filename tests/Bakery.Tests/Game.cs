@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -65,5 +66,49 @@ public static class Game
         GameObject child = new GameObject(name);
         child.transform.SetParent(parent.transform);
         return child;
+    }
+
+    /// <summary>
+    /// The message bubble GameControl finds by tag: Panel (child 0, an Image) holding the Text
+    /// (child 0) and the Cash and SuperCash icons, hidden. Returns the Text.
+    /// </summary>
+    public static Text MessageBox()
+    {
+        GameObject box = new GameObject("TextMessage") { tag = "TextMessage" };
+        GameObject panel = Child(box, "Panel");
+        panel.AddComponent<RectTransform>();
+        panel.AddComponent<Image>();
+        Text text = Child(panel, "Text").AddComponent<Text>();
+        Child(panel, "Cash").SetActive(false);
+        Child(panel, "SuperCash").SetActive(false);
+        box.AddComponent<TextMessage>();
+        return text;
+    }
+
+    /// <summary>
+    /// A MenuManager as a scene holds it, with its MainMenu prefab and the prefabs that add sets,
+    /// kept under an inactive holder so that only their copies wake. Returns the manager's object.
+    /// </summary>
+    public static GameObject Menus(Action<MenuManager, GameObject> add)
+    {
+        var holder = new GameObject("prefabs");
+        holder.SetActive(false);
+        GameObject menus = new GameObject("Menus");
+        menus.SetActive(false);
+        MenuManager manager = menus.AddComponent<MenuManager>();
+        manager.MainMenuPrefab = Prefab(holder, "MainMenu").AddComponent<MainMenu>();
+        add(manager, holder);
+        menus.SetActive(true);
+        return menus;
+    }
+
+    /// <summary>
+    /// A menu prefab's object under the holder, with the RectTransform that Menu&lt;T&gt; reorders.
+    /// </summary>
+    public static GameObject Prefab(GameObject holder, string name)
+    {
+        GameObject prefab = Child(holder, name);
+        prefab.AddComponent<RectTransform>();
+        return prefab;
     }
 }

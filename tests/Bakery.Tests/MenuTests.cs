@@ -10,26 +10,6 @@ using Xunit;
 /// </summary>
 public class MenuTests
 {
-    // A MenuManager that opens MainMenu and holds the prefabs that add sets, kept under an inactive holder.
-    static void Menus(Action<MenuManager, GameObject> add)
-    {
-        var holder = new GameObject("prefabs");
-        holder.SetActive(false);
-        GameObject menus = new GameObject("Menus");
-        menus.SetActive(false);
-        MenuManager manager = menus.AddComponent<MenuManager>();
-        manager.MainMenuPrefab = Prefab(holder, "MainMenu").AddComponent<MainMenu>();
-        add(manager, holder);
-        menus.SetActive(true);
-    }
-
-    static GameObject Prefab(GameObject holder, string name)
-    {
-        GameObject prefab = Game.Child(holder, name);
-        prefab.AddComponent<RectTransform>();
-        return prefab;
-    }
-
     // A child with a component, and a text as its child at the given index.
     static GameObject WithText<T>(GameObject parent, string name, int index = 0) where T : Component
     {
@@ -42,9 +22,9 @@ public class MenuTests
 
     static void OptionsScene()
     {
-        Menus((m, holder) =>
+        Game.Menus((m, holder) =>
         {
-            GameObject menu = Prefab(holder, "OptionsMenu");
+            GameObject menu = Game.Prefab(holder, "OptionsMenu");
             GameObject panel = Game.Child(menu, "Panel");
             WithText<Toggle>(panel, "ToggleMusic", 1);
             WithText<Toggle>(panel, "ToggleSound", 1);
@@ -100,16 +80,10 @@ public class MenuTests
         Game.NewWorld();
         GameControl gc = Game.Launch();
         gc.SceneVars[0].idleCash = new BigNumber(1, 7);
-        Text message = Game.Child(Game.Child(new GameObject("TextMessage") { tag = "TextMessage" }, "Panel"), "Text").AddComponent<Text>();
-        Transform bubble = message.transform.parent;
-        bubble.gameObject.AddComponent<RectTransform>();
-        bubble.gameObject.AddComponent<Image>();
-        Game.Child(bubble.gameObject, "Cash");
-        Game.Child(bubble.gameObject, "SuperCash");
-        bubble.parent.gameObject.AddComponent<TextMessage>();
-        Menus((m, holder) =>
+        Text message = Game.MessageBox();
+        Game.Menus((m, holder) =>
         {
-            GameObject menu = Prefab(holder, "ShelfMenu");
+            GameObject menu = Game.Prefab(holder, "ShelfMenu");
             GameObject entries = Game.Child(Game.Child(Game.Child(menu, "Panel"), "Panel_background"), "Panel_texture");
             GameObject shelf = Game.Child(entries, "Shelf_Prefab");
             foreach (string name in new[] { "Text_Name", "Text_Level", "Text_Durchsatz", "Text_Durchsatz_Delta" })
@@ -154,7 +128,7 @@ public class MenuTests
     {
         Game.NewWorld();
         Game.Launch();
-        Menus((m, holder) => m.ShopMenuPrefab = Prefab(holder, "ShopMenu").AddComponent<ShopMenu>());
+        Game.Menus((m, holder) => m.ShopMenuPrefab = Game.Prefab(holder, "ShopMenu").AddComponent<ShopMenu>());
         ButtonMenu bar = new GameObject("BottomMenu").AddComponent<ButtonMenu>();
 
         bar.OnShopPressed();

@@ -107,15 +107,9 @@ public class ScreenTests
         for (int i = 0; i < 3; i++)
             texts[i] = Game.Child(Game.Child(Game.Child(counters, "Counter" + i), "Icon"), "Text").AddComponent<Text>();
         CashMenu menu = bar.AddComponent<CashMenu>();
-        GameObject box = new GameObject("TextMessage") { tag = "TextMessage" };
-        GameObject panel = Game.Child(box, "Panel");
-        panel.AddComponent<RectTransform>();
-        panel.AddComponent<Image>();
-        Text bubble = Game.Child(panel, "Text").AddComponent<Text>();
-        GameObject cash = Game.Child(panel, "Cash"), superCash = Game.Child(panel, "SuperCash");
-        cash.SetActive(false);
-        superCash.SetActive(false);
-        box.AddComponent<TextMessage>();
+        Text bubble = Game.MessageBox();
+        GameObject panel = bubble.transform.parent.gameObject;
+        GameObject cash = panel.transform.Find("Cash").gameObject;
         AudioSource effects = Sound.soundCollection.GetComponents<AudioSource>()[1];
         PlayerLoop.Frame(0.02f);
 

@@ -10,20 +10,6 @@ using Xunit;
 /// </summary>
 public class StreetTests
 {
-    // The message bubble GameControl finds by tag; returns its text.
-    static Text Message()
-    {
-        GameObject box = new GameObject("TextMessage") { tag = "TextMessage" };
-        GameObject panel = Game.Child(box, "Panel");
-        panel.AddComponent<RectTransform>();
-        panel.AddComponent<Image>();
-        Text text = Game.Child(panel, "Text").AddComponent<Text>();
-        Game.Child(panel, "Cash");
-        Game.Child(panel, "SuperCash");
-        box.AddComponent<TextMessage>();
-        return text;
-    }
-
     // The street scene: camera, three products (six slots each) side by side in front of the zoomed-in
     // camera, the unlock popup, the message bubble and the hint hand.
     static GameObject Street()
@@ -78,7 +64,7 @@ public class StreetTests
 
         gc.init = true;
         GameObject hand = Street();
-        Text message = Message();
+        Text message = Game.MessageBox();
         Game.Run(3f); // zooms into the bakery
         Assert.Equal(new Vector3(-1.88f, 1.314f, 0.717f), hand.transform.position);
 
@@ -114,35 +100,28 @@ public class StreetTests
         gc.init = true;
         gc.SceneVars[0].idleCash = new BigNumber(5, 0);
         gc.SceneVars[0].lastTimeHere = DateTime.UtcNow.AddSeconds(-10);
-        Message();
+        Game.MessageBox();
         GameObject cam = new GameObject("Main Camera") { tag = "MainCamera" };
         cam.AddComponent<Camera>();
         PhysicsRaycaster raycaster = cam.AddComponent<PhysicsRaycaster>();
 
-        var holder = new GameObject("prefabs");
-        holder.SetActive(false);
-        GameObject main = Game.Child(holder, "MainMenu");
-        main.AddComponent<RectTransform>();
-        GameObject away = Game.Child(holder, "AwayCashMenu");
-        away.AddComponent<RectTransform>();
-        GameObject panel = Game.Child(away, "Panel");
-        for (int i = 0; i < 9; i++)
+        Game.Menus((m, holder) =>
         {
-            GameObject slot = Game.Child(panel, "" + i);
-            if (i >= 7) slot.AddComponent<Text>();
-            else if (i >= 3) for (int j = 0; j < 5; j++) Game.Child(slot, "" + j).AddComponent<Text>();
-        }
-        panel.transform.GetChild(6).gameObject.AddComponent<UnityAdsButton>();
-        GameObject menus = new GameObject("Menus");
-        menus.SetActive(false);
-        MenuManager manager = menus.AddComponent<MenuManager>();
-        manager.MainMenuPrefab = main.AddComponent<MainMenu>();
-        manager.AwayCashMenuPrefab = away.AddComponent<AwayCashMenu>();
-        GameObject bottom = Game.Child(menus, "BottomMenu");
-        Game.Child(bottom, "Bar");
-        GameObject buttons = Game.Child(bottom, "Buttons");
-        for (int i = 0; i < 5; i++) Game.Child(buttons, "" + i).AddComponent<Button>();
-        menus.SetActive(true);
+            GameObject away = Game.Prefab(holder, "AwayCashMenu");
+            GameObject panel = Game.Child(away, "Panel");
+            for (int i = 0; i < 9; i++)
+            {
+                GameObject slot = Game.Child(panel, "" + i);
+                if (i >= 7) slot.AddComponent<Text>();
+                else if (i >= 3) for (int j = 0; j < 5; j++) Game.Child(slot, "" + j).AddComponent<Text>();
+            }
+            panel.transform.GetChild(6).gameObject.AddComponent<UnityAdsButton>();
+            m.AwayCashMenuPrefab = away.AddComponent<AwayCashMenu>();
+            GameObject bottom = Game.Child(m.gameObject, "BottomMenu");
+            Game.Child(bottom, "Bar");
+            GameObject buttons = Game.Child(bottom, "Buttons");
+            for (int i = 0; i < 5; i++) Game.Child(buttons, "" + i).AddComponent<Button>();
+        });
         new GameObject("Handler").AddComponent<AwayCashMenu_Handler>();
         PlayerLoop.Frame(0.02f);
         Assert.Null(AwayCashMenu.Instance); // under 30 s away
