@@ -41,7 +41,8 @@ namespace UnityEngine
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 
-        public Material() { }
+        // Named "" until named, as in Unity: the scripts read name.Contains.
+        public Material() { name = ""; }
 
         public Material(Material source)
         {
