@@ -32,6 +32,8 @@ namespace UnityEngine
 
         public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
 
+        public override string ToString() => name + " (" + GetType().FullName + ")";
+
         // Takes effect at the end of the frame, or at once outside a frame.
         public static void Destroy(Object obj)
         {
