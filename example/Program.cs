@@ -13,14 +13,7 @@ public static class Program
     {
         bool saved = File.Exists(Application.persistentDataPath + "/playerInfo.dat");
 
-        new GameObject("SolidLevelInfo").AddComponent<SolidLevelInfo>();
-        new GameObject("GameControl").AddComponent<GameControl>();
-        new GameObject("LanguageManager").AddComponent<LanguageManager>();
-        GameObject sound = new GameObject("Sound");
-        sound.AddComponent<AudioSource>();
-        sound.AddComponent<AudioSource>();
-        sound.AddComponent<Sound>();
-
+        LaunchScene();
         for (int i = 0; i < 27; i++)
         {
             PlayerLoop.Frame(1f / 27f);
@@ -36,5 +29,20 @@ public static class Program
         Console.WriteLine("save folder: " + Application.persistentDataPath);
 
         PlayerLoop.Quit();
+    }
+
+    /// <summary>
+    /// The persistent objects of the launch scene, in the scene's order: GameControl loads the save
+    /// in its Awake, which LanguageManager reads, and Sound's two sources play music and effects.
+    /// </summary>
+    public static void LaunchScene()
+    {
+        new GameObject("SolidLevelInfo").AddComponent<SolidLevelInfo>();
+        new GameObject("GameControl").AddComponent<GameControl>();
+        new GameObject("LanguageManager").AddComponent<LanguageManager>();
+        GameObject sound = new GameObject("Sound");
+        sound.AddComponent<AudioSource>();
+        sound.AddComponent<AudioSource>();
+        sound.AddComponent<Sound>();
     }
 }

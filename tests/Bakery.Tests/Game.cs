@@ -32,17 +32,11 @@ public static class Game
     }
 
     /// <summary>
-    /// Makes the launch scene's persistent objects in the start's order and runs one frame.
+    /// Makes the launch scene's persistent objects as the start does and runs one frame.
     /// </summary>
     public static GameControl Launch()
     {
-        new GameObject("SolidLevelInfo").AddComponent<SolidLevelInfo>();
-        new GameObject("GameControl").AddComponent<GameControl>();
-        new GameObject("LanguageManager").AddComponent<LanguageManager>();
-        GameObject sound = new GameObject("Sound");
-        sound.AddComponent<AudioSource>();
-        sound.AddComponent<AudioSource>();
-        sound.AddComponent<Sound>();
+        Program.LaunchScene();
         PlayerLoop.Frame(0.02f);
         return GameControl.control;
     }
