@@ -496,7 +496,14 @@ namespace UnityEngine
             }
             Action due = later;
             later = null;
-            due?.Invoke();
+            try
+            {
+                due?.Invoke();
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e);
+            }
             inFrame = false;
             foreach (Object o in doomed.ToArray()) Object.DestroyNow(o);
             doomed.Clear();
