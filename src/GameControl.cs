@@ -593,6 +593,7 @@ public class GameControl : MonoBehaviour
             {
                 loadCycle = 1;//Start the second loading circle
                 Debug.Log("Data corupted. Loading reserve file");
+                SceneVars.Clear();
                 Load();
             }
             else if (loadCycle == 1)
@@ -1059,7 +1060,7 @@ public class GameControl : MonoBehaviour
             ShelfLevelCount++;
         }
 
-        if (nearestIngScenario != -1) { 
+        if (nearestIngScenario != -1 && getTotalIdleCash().getCoef() > 0) { 
             // Divides by the summed idle cash per 10 seconds, so the result counts 10-second
             // steps. The delay is therefore multiplied by 10. For example, a gap of 500 at 5 per
             // step gives 100 × 10 = 1000 s. A result of -1 from ToInt32 means no reminder is sent.
@@ -1112,7 +1113,7 @@ public class GameControl : MonoBehaviour
         };
         Assets.SimpleAndroidNotifications.NotificationManager.SendCustom(notificationParamsIdle);
 
-        if (nearestSiloScenario != -1)
+        if (nearestSiloScenario != -1 && getTotalIdleCash().getCoef() > 0)
         {
             BigNumber diffToReach = (nearestSilo - getGesamtVermoegen()) / (getTotalIdleCash());
             int secondsToReach = diffToReach.ToInt32();
@@ -1151,7 +1152,7 @@ public class GameControl : MonoBehaviour
         if (control.SceneVars[control.LevelsAvaillable-1].locked)
         {
             BigNumber nextprice = control.SceneVars[control.LevelsAvaillable - 1].cost;
-            if (getGesamtVermoegen() < nextprice)
+            if (getGesamtVermoegen() < nextprice && getTotalIdleCash().getCoef() > 0)
             {
                 BigNumber diffToReach = (nextprice - getGesamtVermoegen()) / (getTotalIdleCash());
                 int secondsToReach = diffToReach.ToInt32();

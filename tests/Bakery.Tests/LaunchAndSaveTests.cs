@@ -48,6 +48,40 @@ public class LaunchAndSaveTests
     }
 
     [Fact]
+    public void AFirstSessionWithNoIdleCashKeepsSaving()
+    {
+        Game.NewWorld();
+        GameControl game = Game.Launch();
+
+        game.incVermoegen(new BigNumber(300, 0));
+        PlayerLoop.Pause(true);
+        System.Threading.Thread.Sleep(2100);
+        game.incVermoegen(new BigNumber(200, 0));
+        PlayerLoop.Focus(false);
+
+        Assert.True(NotificationManager.Pending.ContainsKey(2));
+        Assert.Equal("500", Relaunch().getGesamtVermoegen().ToString());
+    }
+
+    [Fact]
+    public void ABrokenBakeryFileLoadsEveryBakeryFromTempOnce()
+    {
+        string folder = Game.NewWorld();
+        GameControl game = Game.Launch();
+        game.SceneVars[0].SilosOpen = 3;
+        game.publicSave();
+        string cost = game.SceneVars[1].cost.ToString();
+
+        File.WriteAllText(folder + "/playerInfo1.dat", "broken");
+        game = Relaunch();
+
+        Assert.Equal(0, game.errornotice);
+        Assert.Equal(game.LevelsAvaillable, game.SceneVars.Count);
+        Assert.Equal((false, 3), (game.SceneVars[0].locked, game.SceneVars[0].SilosOpen));
+        Assert.Equal((true, 1, cost), (game.SceneVars[1].locked, game.SceneVars[1].SilosOpen, game.SceneVars[1].cost.ToString()));
+    }
+
+    [Fact]
     public void BrokenSavesFallBackToTempThenShowTheErrorAndStopSaving()
     {
         string folder = Game.NewWorld();
