@@ -29,6 +29,7 @@ public class IAP : MonoBehaviour {
             {
                 case "supercash.100":
                     Debug.Log("You Got Money!");
+                    GameControl.control.incSuperCash(100);
                     break;
                 default:
                     Debug.Log(string.Format("Unrecognized productId \"{0}\"", product.definition.id));

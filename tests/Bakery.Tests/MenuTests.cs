@@ -124,10 +124,10 @@ public class MenuTests
     }
 
     [Fact]
-    public void ShopOpensClosesAndLogsPurchases()
+    public void ShopOpensClosesAndPaysTheSuperCashPack()
     {
         Game.NewWorld();
-        Game.Launch();
+        GameControl gc = Game.Launch();
         Game.Menus((m, holder) => m.ShopMenuPrefab = Game.Prefab(holder, "ShopMenu").AddComponent<ShopMenu>());
         ButtonMenu bar = new GameObject("BottomMenu").AddComponent<ButtonMenu>();
 
@@ -146,9 +146,12 @@ public class MenuTests
         Console.SetOut(log);
         try
         {
+            gc.incSuperCash(35);
             iap.PurchaseSucceeded(new Product("supercash.100"));
+            Assert.Equal(135, gc.getSuperCash());
             iap.PurchaseSucceeded(new Product("coins.5"));
             iap.PurchaseSucceeded(null);
+            Assert.Equal(135, gc.getSuperCash());
         }
         finally
         {
