@@ -153,6 +153,7 @@ public class ShelfMenu : SimpleMenu<ShelfMenu>
         {
             SetBuyable(Entries().Find("Shelf_Buy").Find("Button_Cash"), math.checkCostShelf(silo));
             SetBuyable(Entries().Find("Shelf_Buy").Find("Button_SuperCash"), math.checkCostShelfSuperCash(silo));
+            Entries().Find("Shelf_Buy").Find("Button_SuperCash").GetChild(0).GetComponent<Text>().text = "" + math.calcCostShelfSuperCash(silo);
         }
     }
 

@@ -75,11 +75,11 @@ public class MenuTests
     }
 
     [Fact]
-    public void ShelfMenuBuysShelvesAndLevelsWithCashOnly()
+    public void ShelfMenuBuysShelvesWithCashOrSuperCashAndLevelsThem()
     {
         Game.NewWorld();
         GameControl gc = Game.Launch();
-        gc.SceneVars[0].idleCash = new BigNumber(1, 7);
+        gc.SceneVars[0].idleCash = new BigNumber(1, 0);
         Text message = Game.MessageBox();
         Game.Menus((m, holder) =>
         {
@@ -121,6 +121,16 @@ public class MenuTests
         entries.Find("Shelf_Buy").Find("Button_Cash").GetComponent<Button>().onClick.Invoke();
         Assert.Equal(LanguageManager.lang.noCash, message.text);
         Assert.Equal((money, 2), (gc.getGesamtVermoegen().ToString(), gc.SceneVars[0].shelfLevelInfo[0]));
+
+        Text superCashPrice = entries.Find("Shelf_Buy").Find("Button_SuperCash").GetChild(0).GetComponent<Text>();
+        string before = superCashPrice.text;
+        gc.incVermoegen(new BigNumber(10000, 0));
+        gc.incSuperCash(1000);
+        Game.Run(0.2f);
+        int price = int.Parse(superCashPrice.text);
+        Assert.NotEqual(before, superCashPrice.text);
+        entries.Find("Shelf_Buy").Find("Button_SuperCash").GetComponent<Button>().onClick.Invoke();
+        Assert.Equal((1000 - price, 3), (gc.getSuperCash(), gc.SceneVars[0].shelfLevelInfo[0]));
     }
 
     [Fact]
