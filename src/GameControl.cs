@@ -1060,7 +1060,9 @@ public class GameControl : MonoBehaviour
             ShelfLevelCount++;
         }
 
-        if (nearestIngScenario != -1 && getTotalIdleCash().getCoef() > 0) { 
+        // The reminders below divide by the total idle cash, so they wait until there is some.
+        bool hasIdleCash = getTotalIdleCash().getCoef() > 0;
+        if (nearestIngScenario != -1 && hasIdleCash) { 
             // Divides by the summed idle cash per 10 seconds, so the result counts 10-second
             // steps. The delay is therefore multiplied by 10. For example, a gap of 500 at 5 per
             // step gives 100 × 10 = 1000 s. A result of -1 from ToInt32 means no reminder is sent.
@@ -1113,7 +1115,7 @@ public class GameControl : MonoBehaviour
         };
         Assets.SimpleAndroidNotifications.NotificationManager.SendCustom(notificationParamsIdle);
 
-        if (nearestSiloScenario != -1 && getTotalIdleCash().getCoef() > 0)
+        if (nearestSiloScenario != -1 && hasIdleCash)
         {
             BigNumber diffToReach = (nearestSilo - getGesamtVermoegen()) / (getTotalIdleCash());
             int secondsToReach = diffToReach.ToInt32();
@@ -1152,7 +1154,7 @@ public class GameControl : MonoBehaviour
         if (control.SceneVars[control.LevelsAvaillable-1].locked)
         {
             BigNumber nextprice = control.SceneVars[control.LevelsAvaillable - 1].cost;
-            if (getGesamtVermoegen() < nextprice && getTotalIdleCash().getCoef() > 0)
+            if (getGesamtVermoegen() < nextprice && hasIdleCash)
             {
                 BigNumber diffToReach = (nextprice - getGesamtVermoegen()) / (getTotalIdleCash());
                 int secondsToReach = diffToReach.ToInt32();
