@@ -27,8 +27,7 @@ public class TouchEvent : MonoBehaviour {
             if (EventSystem.current.IsPointerOverGameObject(touch.fingerId) == false)
             {
                 ray = cam.ScreenPointToRay(touch.position);
-                // This overload takes the third argument as a distance, not a layer mask.
-                if (Physics.Raycast(ray, out hit, touchInputMask))
+                if (Physics.Raycast(ray, out hit, Mathf.Infinity, touchInputMask))
                 {
                     GameObject recipient = hit.transform.gameObject;
                     if (touch.phase == TouchPhase.Began)

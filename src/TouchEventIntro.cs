@@ -18,9 +18,7 @@ public class TouchEventIntro : MonoBehaviour {
 	void Update () {
 		foreach (Touch touch in Input.touches) {
 			ray = cam.ScreenPointToRay(touch.position);
-			// The mask is passed in the maxDistance position of this overload, so it is used as a
-			// distance and not as a layer filter.
-			if (Physics.Raycast(ray, out hit, touchInputMask)) {
+			if (Physics.Raycast(ray, out hit, Mathf.Infinity, touchInputMask)) {
 				GameObject recipient = hit.transform.gameObject;
 				if (touch.phase == TouchPhase.Began) {
 					recipient.SendMessage ("OnTouchDownIntro", hit.point, SendMessageOptions.DontRequireReceiver);

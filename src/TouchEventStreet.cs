@@ -128,7 +128,7 @@ public class TouchEventStreet : MonoBehaviour {
 			ray = cam.ScreenPointToRay (touch.position);
 
 
-			if (Physics.Raycast (ray, out hit, touchInputMask)) {
+			if (Physics.Raycast (ray, out hit, Mathf.Infinity, touchInputMask)) {
 					recipient = hit.transform.gameObject;
 				if (touch.phase == TouchPhase.Began) {
 					touchdown = touch.position;

@@ -108,7 +108,7 @@ public class introSkript : MonoBehaviour {
             // scene behind it.
             if (!EventSystem.current.IsPointerOverGameObject(touch.fingerId)) {
                 ray = cam.ScreenPointToRay(touch.position);
-                if (Physics.Raycast(ray, out hit, touchInputMask)) {
+                if (Physics.Raycast(ray, out hit, Mathf.Infinity, touchInputMask)) {
                     recipient = hit.transform.gameObject;
                     // recipient follows every touch phase, but only a touch that begins raises
                     // valid. Holding or dragging does not repeat a tap.

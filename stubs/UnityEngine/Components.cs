@@ -158,13 +158,14 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        // Only colliders on a layer whose bit is set in layerMask are hit.
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = default;
             float best = float.PositiveInfinity;
             foreach (Collider c in Object.FindObjectsOfType<Collider>())
             {
-                if (!c.enabled || !c.gameObject.activeInHierarchy) continue;
+                if (!c.enabled || !c.gameObject.activeInHierarchy || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 float d = Box.Enter(c.transform, ray);
                 if (d < 0f || d > maxDistance || d >= best) continue;
                 best = d;

@@ -203,6 +203,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float PI = (float)Math.PI;
+        public const float Infinity = float.PositiveInfinity;
 
         public static float Abs(float f) => Math.Abs(f);
         public static float Sin(float f) => (float)Math.Sin(f);
@@ -223,13 +224,19 @@ namespace UnityEngine
             return r;
         }
 
-        // Like SmoothDamp, but goes the short way round to the target angle (degrees).
-        public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed = float.PositiveInfinity)
+        // The shortest turn from current to target, in degrees, between -180 and 180.
+        public static float DeltaAngle(float current, float target)
         {
             float delta = (target - current) % 360f;
             if (delta < 0f) delta += 360f;
             if (delta > 180f) delta -= 360f;
-            return SmoothDamp(current, current + delta, ref currentVelocity, smoothTime, maxSpeed);
+            return delta;
+        }
+
+        // Like SmoothDamp, but goes the short way round to the target angle (degrees).
+        public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed = float.PositiveInfinity)
+        {
+            return SmoothDamp(current, current + DeltaAngle(current, target), ref currentVelocity, smoothTime, maxSpeed);
         }
     }
 

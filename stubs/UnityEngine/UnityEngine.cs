@@ -104,7 +104,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(source.name) { tag = source.tag, activeSelf = source.activeSelf };
+            var go = new GameObject(source.name) { tag = source.tag, layer = source.layer, activeSelf = source.activeSelf };
             map[source] = go;
             map[source.transform] = source.transform.CloneFor(go);
             foreach (Component c in source.components)
@@ -262,6 +262,9 @@ namespace UnityEngine
         }
 
         public string tag { get; set; } = "Untagged";
+
+        // The object's layer, 0 to 31; 0 is the Default layer.
+        public int layer { get; set; }
 
         public bool activeSelf { get; internal set; } = true;
 

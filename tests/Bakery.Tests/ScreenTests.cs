@@ -26,12 +26,16 @@ public class ScreenTests
         camObj.transform.position = new Vector3(0f, 10f, 0f);
         camObj.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
         Camera cam = camObj.AddComponent<Camera>();
-        // The mask stands in the ray's length (see TouchEvent).
+        // Only layer 8 is tapped: the roof on the Default layer, nearer the camera, is passed by.
         camObj.AddComponent<TouchEvent>().touchInputMask = 1 << 8;
         camObj.AddComponent<CameraDragZoom>();
         TapParent shelf = new GameObject("shelf").AddComponent<TapParent>();
         GameObject bun = Game.Child(shelf.gameObject, "bun");
         bun.AddComponent<BoxCollider>();
+        bun.layer = 8;
+        GameObject roof = new GameObject("roof");
+        roof.transform.position = new Vector3(0f, 5f, 0f);
+        roof.AddComponent<BoxCollider>();
         bun.AddComponent<TapOnScript>();
         PlayerLoop.Frame(0.02f);
 

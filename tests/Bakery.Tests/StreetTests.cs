@@ -17,7 +17,7 @@ public class StreetTests
         GameObject cam = new GameObject("Main Camera") { tag = "MainCamera" };
         cam.transform.position = new Vector3(-1.21f, 1.56f, -3f);
         cam.AddComponent<Camera>();
-        cam.AddComponent<TouchEventStreet>().touchInputMask = 100; // the ray's length, as the call reads it
+        cam.AddComponent<TouchEventStreet>().touchInputMask = 1; // the Default layer, which everything here is on
         GameObject street = new GameObject("ShopStreet") { tag = "ShopStreet_bakery" };
         string[] names = { "brownie", "cookie", "pancake" };
         for (int i = 0; i < names.Length; i++)

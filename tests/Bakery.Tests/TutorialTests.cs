@@ -120,7 +120,7 @@ public class TutorialTests
         GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
         camera.AddComponent<Camera>();
         introSkript intro = camera.AddComponent<introSkript>();
-        intro.touchInputMask = 1 << 8; // read as the ray's length (see TouchEvent)
+        intro.touchInputMask = 1; // the Default layer, which everything here is on
         intro.Box = box;
         intro.Stapler = stapler;
         intro.VerdientesGeld = Game.Child(holder, "VerdientesGeld");
@@ -223,9 +223,9 @@ public class TutorialTests
         GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
         camera.AddComponent<Camera>();
         TouchEvent touch = camera.AddComponent<TouchEvent>();
-        touch.touchInputMask = 1 << 8; // read as the ray's length (see TouchEvent)
+        touch.touchInputMask = 1; // the Default layer, which everything here is on
         TouchEventIntro touchIntro = camera.AddComponent<TouchEventIntro>();
-        touchIntro.touchInputMask = 1 << 8;
+        touchIntro.touchInputMask = 1;
         GameObject world = new GameObject("Bakery");
         foreach (string n in new[] { "Plane2", "Bonus" }) Game.Child(world, n);
         Game.Child(Game.Child(world, "environment"), "trees");
