@@ -120,14 +120,15 @@ public class BoostShopMenu : SimpleMenu<BoostShopMenu>
     }
 
     /// <summary>
-    /// The argument is the price itself and picks the purchase by matching a cost, so two items
-    /// with the same price could not be told apart.
+    /// The argument is the button's index in updateCost, so items with the same price are still
+    /// told apart.
     /// </summary>
-    public void OnButtonClick(int supercash)
+    public void OnButtonClick(int item)
     {
+        int supercash = updateCost[item];
         // These branches spend without checking the balance here; the buttons disabled by
         // UpdateButtons are what keep unaffordable items from being chosen.
-        if (supercash == updateCost[0])
+        if (item == 0)
         {
             GameControl.control.decSuperCash(supercash);
             GameControl.control.incVermoegen(instantCash[0]);
@@ -135,7 +136,7 @@ public class BoostShopMenu : SimpleMenu<BoostShopMenu>
             AnalyticsEvent.Custom("BoostShopMenu_" + supercash);
             Debug.Log("BoostShopMenu_" + supercash);
         }
-        else if (supercash == updateCost[1])
+        else if (item == 1)
         {
             GameControl.control.decSuperCash(supercash);
             GameControl.control.incVermoegen(instantCash[1]);
@@ -143,7 +144,7 @@ public class BoostShopMenu : SimpleMenu<BoostShopMenu>
             AnalyticsEvent.Custom("BoostShopMenu_" + supercash);
             Debug.Log("BoostShopMenu_" + supercash);
         }
-        else if (supercash == updateCost[2])
+        else if (item == 2)
         {
             GameControl.control.decSuperCash(supercash);
             GameControl.control.incVermoegen(instantCash[2]);
@@ -151,17 +152,17 @@ public class BoostShopMenu : SimpleMenu<BoostShopMenu>
             AnalyticsEvent.Custom("BoostShopMenu_" + supercash);
             Debug.Log("BoostShopMenu_" + supercash);
         }
-        else if (supercash == updateCost[3])
+        else if (item == 3)
         {
             GameControl.control.decSuperCash(supercash);
             GameControl.control.startIdleBoost(2,new TimeSpan(4,0,0));
         }
-        else if (supercash == updateCost[4])
+        else if (item == 4)
         {
             GameControl.control.decSuperCash(supercash);
             GameControl.control.startIdleBoost(4, new TimeSpan(8, 0, 0));
         }
-        else if (supercash == updateCost[5])
+        else if (item == 5)
         {
             GameControl.control.decSuperCash(supercash);
             GameControl.control.incAwayBonusFaktor();

@@ -72,7 +72,7 @@ public class BoostTests
         Game.NewWorld();
         GameControl gc = Game.Launch();
         gc.SceneVars[0].idleCash = new BigNumber(10, 0);
-        gc.incSuperCash(810);
+        gc.incSuperCash(910);
         Game.MessageBox();
         Game.Menus((m, holder) =>
         {
@@ -95,13 +95,16 @@ public class BoostTests
         Assert.Equal(("210", "495e2", "774e4", "2x"), (text(1, 1), text(2, 1), text(3, 1), text(6, 1)));
         Assert.Equal("110111", shown());
 
-        BoostShopMenu.Instance.OnButtonClick(10);
+        // Each button hands its index: the 4 hour boost costs 100, as the second cash pack does.
+        BoostShopMenu.Instance.OnButtonClick(0);
         Assert.Equal("210", gc.getGesamtVermoegen().ToString());
-        BoostShopMenu.Instance.OnButtonClick(300);
+        BoostShopMenu.Instance.OnButtonClick(3);
+        Assert.Equal((2, TimeSpan.FromHours(4), 800, "210"), (gc.idleBoostFaktor, gc.idleBoostLaufzeit, gc.getSuperCash(), gc.getGesamtVermoegen().ToString()));
+        BoostShopMenu.Instance.OnButtonClick(4);
         Assert.Equal((4, TimeSpan.FromHours(8), true), (gc.idleBoostFaktor, gc.idleBoostLaufzeit, gc.isactiveIdleBoost()));
         gc.incVermoegen(new BigNumber(1, 0));
         Assert.Equal("214", gc.getGesamtVermoegen().ToString());
-        BoostShopMenu.Instance.OnButtonClick(500);
+        BoostShopMenu.Instance.OnButtonClick(5);
         Assert.Equal(2.1f, gc.getAwayBonusFactor(), 5);
         Assert.Equal("2.1x", text(6, 1));
         Assert.Equal((0, "000000"), (gc.getSuperCash(), shown()));
