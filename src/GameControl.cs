@@ -434,7 +434,7 @@ public class GameControl : MonoBehaviour
         {
             //PlayerData....
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Create(Application.persistentDataPath + "/playerInfo."+ fileversion);
+            using FileStream file = File.Create(Application.persistentDataPath + "/playerInfo."+ fileversion);
             PlayerData data = new PlayerData();
 
             data.vermoegenCoeff = gesamtVermoegen.getCoef();
@@ -488,7 +488,7 @@ public class GameControl : MonoBehaviour
             for (int i = 0; i < LevelsAvaillable; i++)
             {
                 BinaryFormatter bf = new BinaryFormatter();
-                FileStream file = File.Create(Application.persistentDataPath + "/playerInfo" + i + "." + fileversion);
+                using FileStream file = File.Create(Application.persistentDataPath + "/playerInfo" + i + "." + fileversion);
                 SceneData data = new SceneData();
 
                 // The live SceneData object is serialized as it is; the new instance created above
@@ -582,6 +582,11 @@ public class GameControl : MonoBehaviour
                     file.Close();
 
                     SceneVars.Add(data);
+                }
+                else
+                {
+                    // A scene the header counts but that is missing breaks this set like a corrupt file.
+                    throw new System.Exception("Datafile" + i + " not found");
                 }
             }
 

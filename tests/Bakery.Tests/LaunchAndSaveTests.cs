@@ -79,6 +79,12 @@ public class LaunchAndSaveTests
         Assert.Equal(game.LevelsAvaillable, game.SceneVars.Count);
         Assert.Equal((false, 3), (game.SceneVars[0].locked, game.SceneVars[0].SilosOpen));
         Assert.Equal((true, 1, cost), (game.SceneVars[1].locked, game.SceneVars[1].SilosOpen, game.SceneVars[1].cost.ToString()));
+
+        // A bakery file that is missing, not broken, falls back the same way.
+        File.Delete(folder + "/playerInfo1.dat");
+        game = Relaunch();
+        Assert.Equal((0, game.LevelsAvaillable), (game.errornotice, game.SceneVars.Count));
+        Assert.Equal(cost, game.SceneVars[1].cost.ToString());
     }
 
     [Fact]
