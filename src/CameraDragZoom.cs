@@ -84,6 +84,8 @@ public class CameraDragZoom : MonoBehaviour
 		switch (Input.touchCount)
 		{
 		case 1: // Panning
+			// After a pinch the remaining finger pans on from where it is now.
+			if (wasZoomingLastFrame) lastPanPosition = Input.GetTouch (0).position;
 			wasZoomingLastFrame = false;
 			// If the touch began, capture its position and its finger ID.
 			// Otherwise, if the finger ID of the touch doesn't match, skip it.

@@ -55,8 +55,9 @@ public class PanInOnSign : MonoBehaviour
             cam.orthographicSize = Mathf.SmoothDampAngle(cam.orthographicSize, targetzoom, ref velozoom, 0.5f, 5f);
             cam.transform.rotation = Quaternion.Euler(currentRot);
 
-            // Arrival is judged by height alone, to within 0.001 units.
-            if (Mathf.Abs(cam.transform.position.y - targetTransl.y) < 0.001)
+            // Arrival is judged by height, to within 0.001 units, and by pitch and yaw, to within
+            // 0.001 degrees, as the turn can take longer than the flight.
+            if (Mathf.Abs(cam.transform.position.y - targetTransl.y) < 0.001 && Mathf.Abs(Mathf.DeltaAngle(currentRot.x, targetRot.x)) < 0.001 && Mathf.Abs(Mathf.DeltaAngle(currentRot.y, targetRot.y)) < 0.001)
             {
                 panning = false;
                 if (status == 3)

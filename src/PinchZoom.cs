@@ -30,8 +30,7 @@ public class PinchZoom : MonoBehaviour
             // finger.
             target.Set(cam.transform.position.x - touchZero.deltaPosition.x, cam.transform.position.y - touchZero.deltaPosition.y, cam.transform.position.z);
 
-            // Keeps x within [-2, 13]. A y below 10 is set to 8 and above 13 to 12, so y is not
-            // clamped into a single range.
+            // Keeps x within [-2, 13]. A y below 10 is set to 10 and above 13 to 12.
             if (cam.transform.position.x > 13)
             {
                 cam.transform.position = new Vector3(13, cam.transform.position.y, cam.transform.position.z);
@@ -44,7 +43,7 @@ public class PinchZoom : MonoBehaviour
 
             if (cam.transform.position.y < 10)
             {
-                cam.transform.position = new Vector3(cam.transform.position.x, 8, cam.transform.position.z);
+                cam.transform.position = new Vector3(cam.transform.position.x, 10, cam.transform.position.z);
             }
             else
             if (cam.transform.position.y > 13)

@@ -54,6 +54,8 @@ public class bakery_CameraDrag : MonoBehaviour {
 		switch (Input.touchCount) {
 				
 			case 1: // Panning
+				// After a pinch the remaining finger pans on from where it is now.
+				if (wasZoomingLastFrame) lastPanPosition = Input.GetTouch(0).position;
 				wasZoomingLastFrame = false;
 
 				// If the touch phase just started, track it.
@@ -71,7 +73,7 @@ public class bakery_CameraDrag : MonoBehaviour {
 				}
 				break;
 			
-			case -1: // Zooming
+			case 2: // Zooming
 				Vector2[] newPositions = new Vector2[] { Input.GetTouch(0).position, Input.GetTouch(1).position };
 				if (!wasZoomingLastFrame) {
 					lastZoomPositions = newPositions;

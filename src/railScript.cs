@@ -41,14 +41,14 @@ public class railScript : MonoBehaviour
         Vector3 p2;
         Vector3 p3;
 
-        // The first segment repeats its start point as the missing neighbour behind it. The else
-        // branch needs seg + 2 in range, so the rail must have at least three nodes.
+        // The first segment repeats its start point as the missing neighbour behind it, and on a
+        // two-node rail its end point as the one ahead. The else branch needs seg + 2 in range.
         if (seg == 0)
         {
             p0 = nodes[seg].position;
             p1 = p0;
             p2 = nodes[seg+1].position;
-            p3 = nodes[seg+2].position;
+            p3 = nodes.Length > 2 ? nodes[seg+2].position : p2;
 
         }
         else if (seg == nodes.Length - 2)
@@ -95,7 +95,7 @@ public class railScript : MonoBehaviour
     void OnDrawGizmos()
     {
 
-        for (int i = 0; i < nodes.Length - 1; i++)
+        for (int i = 0; nodes != null && i < nodes.Length - 1; i++)
         {
 
         }

@@ -62,6 +62,75 @@ public class ScreenTests
         b.position = new Vector2(440f, 1400f);
         PlayerLoop.Frame(0.02f, a, b);
         Assert.Equal(4f, cam.orthographicSize, 4);
+
+        // The first finger moves during the pinch, then the second lifts: the first pans on from
+        // where it now is, with no jump for the way it went.
+        Game.Run(1f); // the roll-out from the edge ends
+        a.position = new Vector2(640f, 900f);
+        PlayerLoop.Frame(0.02f, a, b);
+        float x = camObj.transform.position.x;
+        PlayerLoop.Frame(0.02f, a);
+        Assert.Equal(x, camObj.transform.position.x, 3);
+        a.position = new Vector2(740f, 900f);
+        PlayerLoop.Frame(0.02f, a);
+        Assert.Equal(x - panned, camObj.transform.position.x, 3);
+    }
+
+    [Fact]
+    public void BakeryCameraPinchZoomsAndTheDragCameraRisesIntoItsRange()
+    {
+        Game.NewWorld();
+        Camera bakery = new GameObject("Bakery Camera").AddComponent<Camera>();
+        bakery.gameObject.AddComponent<bakery_CameraDrag>();
+        Touch a = new Touch { position = new Vector2(440f, 900f), phase = TouchPhase.Moved };
+        Touch b = new Touch { position = new Vector2(440f, 1000f), phase = TouchPhase.Moved, fingerId = 1 };
+        PlayerLoop.Frame(0.02f, a, b);
+        b.position = new Vector2(440f, 1010f);
+        PlayerLoop.Frame(0.02f, a, b);
+        Assert.Equal(4.5f, bakery.orthographicSize, 4); // 5 - 10 x 0.05
+
+        // Below y = 10 PinchZoom lifts the camera to 10, from where a drag up takes it higher.
+        Camera drag = new GameObject("Drag Camera").AddComponent<Camera>();
+        drag.transform.position = new Vector3(0f, 9f, 0f);
+        drag.gameObject.AddComponent<PinchZoom>();
+        PlayerLoop.Frame(0.02f);
+        Touch up = new Touch { deltaPosition = new Vector2(0f, -2f), phase = TouchPhase.Moved };
+        for (int i = 0; i < 100; i++) PlayerLoop.Frame(0.02f, up);
+        Assert.InRange(drag.transform.position.y, 10.5f, 13f);
+    }
+
+    [Fact]
+    public void CameraFliesToTheSignAndBackAndRidesATwoNodeRail()
+    {
+        Game.NewWorld();
+        new GameObject("floor") { tag = "environement_floor" }.transform.localScale = new Vector3(40f, 1f, 40f);
+        GameObject camObj = new GameObject("Main Camera") { tag = "MainCamera" };
+        camObj.transform.position = new Vector3(0f, 10f, -10f);
+        camObj.transform.rotation = Quaternion.Euler(60f, 0f, 0f);
+        camObj.AddComponent<Camera>();
+        CameraDragZoom dragZoom = camObj.AddComponent<CameraDragZoom>();
+        PanInOnSign sign = camObj.AddComponent<PanInOnSign>();
+        PlayerLoop.Frame(0.05f);
+
+        // The yaw turns at most 2 degrees a second, so the flight ends long after the height arrives.
+        sign.PanIn();
+        Game.Run(40f, 0.05f);
+        Vector3 turned = camObj.transform.rotation.eulerAngles;
+        Assert.Equal((25f, 52.6f), ((float)System.Math.Round(turned.x, 2), (float)System.Math.Round(turned.y, 2)));
+        Assert.Equal(2.54f, camObj.transform.position.y, 3);
+        sign.PanOut();
+        Game.Run(40f, 0.05f);
+        Assert.Equal(60f, camObj.transform.rotation.eulerAngles.x, 2);
+        Assert.True(dragZoom.enabled);
+
+        GameObject rail = new GameObject("rail");
+        Game.Child(rail, "0");
+        Game.Child(rail, "1").transform.position = new Vector3(10f, 0f, 0f);
+        rail.AddComponent<railScript>();
+        MoveCameraOnPath ride = camObj.AddComponent<MoveCameraOnPath>();
+        ride.rail = rail.GetComponent<railScript>();
+        Game.Run(1f, 0.05f);
+        Assert.Equal(3.76f, camObj.transform.position.x, 1); // Catmull-Rom at 0.4 of the one segment
     }
 
     [Fact]
