@@ -278,8 +278,8 @@ public class ProzessGlied
 	 */
 	public float getLaufzeit()
 	{
-		// Example at level 0: 2 * 1 + (3 * 1 + 2 * 5) = 15 seconds.
-		return 2 * smoothTime + (KistenWarteZeit * KistenProZyklus + GeschwindigkeitNorm * 5); // 2*smooth: Zeit Hinein + Hinaus; 5: Weglänge Ein- und Auslauf (jeweils 2.5)
+		// Example at level 0: 2 * 1 + (3 * 1 + 5 / 2) = 7.5 seconds.
+		return 2 * smoothTime + (KistenWarteZeit * KistenProZyklus + 5 / GeschwindigkeitNorm); // 2*smooth: Zeit Hinein + Hinaus; 5: Weglänge Ein- und Auslauf (jeweils 2.5)
 	}
 
 	public void resetTexts()

@@ -207,9 +207,11 @@ public class BakeryJobsTests
 
         gc.incVermoegen(new BigNumber(1, 10));
         BigNumber left = gc.getGesamtVermoegen() - station.getKostenNextLevel();
+        float runTime = station.getLaufzeit();
         Game.Run(0.2f);
         LevelMenu.Instance.OnUpdateButtonPressed(upgrade);
         Assert.Equal(2, station.getLevel());
+        Assert.True(station.getLaufzeit() < runTime); // a faster station takes less time
         Assert.Equal(2, gc.SceneVars[1].levelAb);
         Assert.Equal(left.ToString(), gc.getGesamtVermoegen().ToString());
         Assert.Equal(LanguageManager.lang.level + " 2", level.text);
