@@ -93,9 +93,9 @@ public class MenuManagerIntro : MonoBehaviour
 
     public static void CloseUpdate()
     {
-        MenuManager.updateBoostMenu = false;
-        MenuManager.updateLevelMenu = false;
-        MenuManager.updateShelfMenu = false;
+        updateBoostMenu = false;
+        updateLevelMenu = false;
+        updateShelfMenu = false;
     }
     
     /// <summary>

@@ -193,7 +193,7 @@ public class introDummy : MonoBehaviour {
     public void disableDummyScript()
     {
         // This uses the inherited Behaviour.enabled, not the field, so this script's Update stops.
-        GetComponent<introDummy>().enabled = false;
+        ((Behaviour)GetComponent<introDummy>()).enabled = false;
     }
     /// <summary>
     /// Despite the names, this one turns suppression on, and enableAutoSpawn turns it off.

@@ -359,5 +359,13 @@ public class TutorialTests
         // The normal scripts run: the silo sends forklifts and the shipping sends trucks.
         Assert.NotNull(silos.transform.Find("Stapler(Clone)"));
         Assert.NotNull(shipping.transform.Find("Truck(Clone)"));
+
+        // disableDummyScript stops the dummy itself, and the intro scene's manager ends its own refreshes.
+        introDummy spare = new GameObject("Spare").AddComponent<introDummy>();
+        spare.disableDummyScript();
+        Assert.False(spare.enabled);
+        MenuManagerIntro.updateLevelMenu = true;
+        MenuManagerIntro.CloseUpdate();
+        Assert.False(MenuManagerIntro.updateLevelMenu);
     }
 }
