@@ -55,9 +55,8 @@ public class BoostMenu : SimpleMenu<BoostMenu>
             Instance.gameObject.transform.GetChild(0).GetChild(2).GetComponent<Button>().interactable = false;
         }
 
-        // Tests only the seconds part, so a remaining time of whole minutes such as 2m 0s shows as
-        // blank.
-        if (timeToNextVideo.Seconds == 0)
+        // Blank only once the cooldown is over; whole minutes such as 2m 0s still show.
+        if (timeToNextVideo.TotalSeconds == 0)
         {
             videoTimeString = " ";
         }

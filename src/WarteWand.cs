@@ -61,7 +61,11 @@ public class WarteWand : MonoBehaviour {
             planeVideo.transform.GetComponent<Renderer>().material.color = Color.gray;
             adsready = false;
         }
-        else adsready = true;
+        else
+        {
+            planeVideo.transform.GetComponent<Renderer>().material.color = Color.white;
+            adsready = true;
+        }
 	}
 	public void sendID(int i){
 		ID = i;

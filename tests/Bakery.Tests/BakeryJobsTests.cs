@@ -240,7 +240,7 @@ public class BakeryJobsTests
         GameObject wand = Part<TextMesh>(holder, "Plakatwand");
         Part<TextMesh>(wand, "prozent");
         Part<MeshRenderer>(wand, "ladebalken");
-        Part<TextMesh>(Game.Child(wand, "buttonVideo"), "TextVideo");
+        Part<TextMesh>(Part<MeshRenderer>(wand, "buttonVideo"), "TextVideo");
         Part<TextMesh>(Game.Child(wand, "buttonSuperCash"), "TextSuperCash");
         Part<Camera>(wand, "Camera");
         wand.AddComponent<WarteWand>();
