@@ -77,7 +77,7 @@ public class AwayCashMenu : SimpleMenu<AwayCashMenu>
     /// Reads the amount and time for the current scene; the string drops months and years since
     /// TimeSpan has only days at the top.
     /// </summary>
-    private static void SaveAwayCash()
+    private static void ReadAwayCash()
     {
 		awayCash = GameControl.control.getAwayCash (GameControl.control.lastopend);
         awayTime = GameControl.control.getAwayTime(GameControl.control.lastopend);
@@ -86,7 +86,7 @@ public class AwayCashMenu : SimpleMenu<AwayCashMenu>
 
     public static void UpdateMenu()
     {
-        SaveAwayCash();
+        ReadAwayCash();
 		// Text fields are found by child index, so reordering the prefab children breaks these
 		// lines.
 		Instance.gameObject.transform.GetChild (0).GetChild (3).GetChild (1).GetComponent<Text> ().text = "" + awayCash;

@@ -43,17 +43,17 @@ public class BigNumber
 
         if (exponent == b.getExp())
         {
-            return new BigNumber(coeffizent + b.getCoef(), exponent); ;
+            return new BigNumber(coeffizent + b.getCoef(), exponent);
         }
         else if (exponent > b.getExp())
         {
             // Aligns the smaller operand to the larger exponent. Example: 500e3 + 200e1 = (500 +
             // 2)e3 = 502e3.
-            return new BigNumber(coeffizent + b.getCoef() / (Mathf.Pow(10, exponent - b.getExp())), exponent); ;
+            return new BigNumber(coeffizent + b.getCoef() / (Mathf.Pow(10, exponent - b.getExp())), exponent);
         }
         else if (exponent < b.getExp())
         {
-            return new BigNumber(b.coeffizent + coeffizent / (Mathf.Pow(10, b.getExp() - exponent)), b.getExp()); ;
+            return new BigNumber(b.coeffizent + coeffizent / (Mathf.Pow(10, b.getExp() - exponent)), b.getExp());
         }
         else
         {
@@ -74,7 +74,7 @@ public class BigNumber
         {
             if( coeffizent >= b.getCoef())
             {
-                return new BigNumber(coeffizent - b.getCoef(), exponent); ;
+                return new BigNumber(coeffizent - b.getCoef(), exponent);
             }
             else
             {
@@ -86,7 +86,7 @@ public class BigNumber
         }else if (exponent > b.getExp())
         {
             // Example: 500e3 − 200e1 = 498e3.
-            return new BigNumber(coeffizent - b.getCoef() / (Mathf.Pow(10,exponent-b.getExp())), exponent); ;
+            return new BigNumber(coeffizent - b.getCoef() / (Mathf.Pow(10,exponent-b.getExp())), exponent);
         }else
         {
             throw(new UnityException("BigNumber konnte die Werte nicht einordnen! Folgendes wurde versucht:" + this.ToString() + "-" + b.ToString() + " und scheiterte"));
@@ -167,8 +167,7 @@ public class BigNumber
         // larger returns -1.
         if(exponent < 4)
         {
-            int helper = (int)(coeffizent * Math.Pow(10, exponent));
-            return helper;
+            return (int)(coeffizent * Math.Pow(10, exponent));
         }
         else
         {

@@ -125,49 +125,49 @@ public class BoostShopMenu : SimpleMenu<BoostShopMenu>
     /// </summary>
     public void OnButtonClick(int item)
     {
-        int supercash = updateCost[item];
+        int cost = updateCost[item];
         // These branches spend without checking the balance here; the buttons disabled by
         // UpdateButtons are what keep unaffordable items from being chosen.
         if (item == 0)
         {
-            GameControl.control.decSuperCash(supercash);
+            GameControl.control.decSuperCash(cost);
             GameControl.control.incVermoegen(instantCash[0]);
             GameControl.control.MessageCashGained(instantCash[0]);
-            AnalyticsEvent.Custom("BoostShopMenu_" + supercash);
-            Debug.Log("BoostShopMenu_" + supercash);
+            AnalyticsEvent.Custom("BoostShopMenu_" + cost);
+            Debug.Log("BoostShopMenu_" + cost);
         }
         else if (item == 1)
         {
-            GameControl.control.decSuperCash(supercash);
+            GameControl.control.decSuperCash(cost);
             GameControl.control.incVermoegen(instantCash[1]);
             GameControl.control.MessageCashGained(instantCash[1]);
-            AnalyticsEvent.Custom("BoostShopMenu_" + supercash);
-            Debug.Log("BoostShopMenu_" + supercash);
+            AnalyticsEvent.Custom("BoostShopMenu_" + cost);
+            Debug.Log("BoostShopMenu_" + cost);
         }
         else if (item == 2)
         {
-            GameControl.control.decSuperCash(supercash);
+            GameControl.control.decSuperCash(cost);
             GameControl.control.incVermoegen(instantCash[2]);
             GameControl.control.MessageCashGained(instantCash[2]);
-            AnalyticsEvent.Custom("BoostShopMenu_" + supercash);
-            Debug.Log("BoostShopMenu_" + supercash);
+            AnalyticsEvent.Custom("BoostShopMenu_" + cost);
+            Debug.Log("BoostShopMenu_" + cost);
         }
         else if (item == 3)
         {
-            GameControl.control.decSuperCash(supercash);
+            GameControl.control.decSuperCash(cost);
             GameControl.control.startIdleBoost(2,new TimeSpan(4,0,0));
         }
         else if (item == 4)
         {
-            GameControl.control.decSuperCash(supercash);
+            GameControl.control.decSuperCash(cost);
             GameControl.control.startIdleBoost(4, new TimeSpan(8, 0, 0));
         }
         else if (item == 5)
         {
-            GameControl.control.decSuperCash(supercash);
+            GameControl.control.decSuperCash(cost);
             GameControl.control.incAwayBonusFaktor();
         }
-        else if (supercash > GameControl.control.getSuperCash())
+        else if (cost > GameControl.control.getSuperCash())
         {
             GameControl.control.MessageNoSuperCash();
             Debug.Log("NoSuperCash");

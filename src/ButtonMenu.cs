@@ -111,12 +111,12 @@ public class ButtonMenu : MonoBehaviour
         Sound.soundCollection.playSound(5);
     }
 
-    public void OnLevelPressed(GameObject test)
+    public void OnLevelPressed(GameObject station)
     {
         MenuManager.updateLevelMenu = true;
         if (LevelMenu.Instance == null || !LevelMenu.Instance.isActiveAndEnabled)
         {
-            LevelMenu.Show(test);
+            LevelMenu.Show(station);
         }
         if (levelPressed < 2)
         {

@@ -22,7 +22,7 @@ public class CoinStorm : MonoBehaviour
                 // overshoot.
                 if (timer >= 0.05f)
                 {
-                    var coin = Instantiate(prototype, transform);
+                    Instantiate(prototype, transform);
                     timer = 0f;
                     counter--;
                 }

@@ -8,13 +8,13 @@ public class CreateRoller : MonoBehaviour {
     private bool neu = false;
 
     private float warteZaehler = 0f;
-    private float durchschnittlWartezeit = 60f;
+    private float minWartezeit = 60f;
     private float streuung = 30f;
     private float warteZeit = 5f;
 
     // Use this for initialization
     private void Start() {
-        startPosition = new Vector3(0, 0, 0);
+        startPosition = Vector3.zero;
     }
 
     // Update is called once per frame
@@ -24,7 +24,7 @@ public class CreateRoller : MonoBehaviour {
             // Spawned at the world origin as a child of this object.
             RollerInstance = Instantiate(Roller, startPosition, Quaternion.identity, transform);
             // The first vehicle comes after 5 s, then every 60 to 90 s, uniformly random.
-            warteZeit = Random.value * streuung + durchschnittlWartezeit;
+            warteZeit = Random.value * streuung + minWartezeit;
             warteZaehler = 0f;
         }
     }

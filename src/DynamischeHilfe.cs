@@ -9,12 +9,12 @@ public class DynamischeHilfe : MonoBehaviour {
     // Use this for initialization
     private void Start() {
         // Needs a Canvas child holding Text, Image, Image2 and hand. All start hidden.
-        t = transform.Find("Canvas").Find("Text").gameObject.GetComponent<UnityEngine.UI.Text>();
-        tobj = transform.Find("Canvas").Find("Text").gameObject;
+        helpText = transform.Find("Canvas").Find("Text").gameObject.GetComponent<UnityEngine.UI.Text>();
+        helpTextObject = transform.Find("Canvas").Find("Text").gameObject;
         Bild1 = transform.Find("Canvas").Find("Image").gameObject;
         Bild2 = transform.Find("Canvas").Find("Image2").gameObject;
         Canvas = transform.Find("Canvas").gameObject;
-        tobj.SetActive(false);
+        helpTextObject.SetActive(false);
         Bild1.SetActive(false);
         Bild2.SetActive(false);
         Canvas.SetActive(false);
@@ -29,10 +29,10 @@ public class DynamischeHilfe : MonoBehaviour {
 
     private GameObject Bild1;
     private GameObject Bild2;
-    private GameObject tobj;
+    private GameObject helpTextObject;
     private GameObject hand;
     private GameObject Canvas;
-    private UnityEngine.UI.Text t;
+    private UnityEngine.UI.Text helpText;
 
     private bool firstTimeMain;
 
@@ -88,7 +88,7 @@ public class DynamischeHilfe : MonoBehaviour {
             }
         }
         GameControl.control.setIdleCash(tmpSmallest.getCoef(), tmpSmallest.getExp());
-        calcDifffromMedian(tmpSmallest);
+        calcDiffFromMean(tmpSmallest);
     }
 
     private void calcDifferenz(BigNumber lowest) {
@@ -108,15 +108,14 @@ public class DynamischeHilfe : MonoBehaviour {
         LastHigh = tmpHighest;
     }
 
-    private void calcDifffromMedian(BigNumber lowest) {
+    private void calcDiffFromMean(BigNumber lowest) {
         BigNumber sum = new BigNumber();
         foreach(KeyValuePair<int, BigNumber> entry in dic) {
             sum += entry.Value;
         }
-        // This is the mean, not a median. Values 2, 4 and 90 give 32, over 10 × 2 = 20, so help
-        // shows.
-        BigNumber median = sum * (1d / dic.Count);
-        if(median > lowest * 10)
+        // Values 2, 4 and 90 give a mean of 32, over 10 × 2 = 20, so help shows.
+        BigNumber mean = sum * (1d / dic.Count);
+        if(mean > lowest * 10)
             Helfen(true);
         else {
             Helfen(false);
@@ -125,12 +124,12 @@ public class DynamischeHilfe : MonoBehaviour {
 
     private void Helfen(bool b) {
         Canvas.SetActive(b);
-        tobj.SetActive(b);
+        helpTextObject.SetActive(b);
         Bild1.SetActive(b);
         Bild2.SetActive(b);
         if(b) {
             GameControl.control.setBottleNeck(LowID);
-            t.text = LanguageManager.lang.dynHelp_arrow;
+            helpText.text = LanguageManager.lang.dynHelp_arrow;
         } else {
             // Passes 0 when no help is shown.
             GameControl.control.setBottleNeck(0);
@@ -142,15 +141,15 @@ public class DynamischeHilfe : MonoBehaviour {
     /// </summary>
     public void displayOtherInformation(string s) {
         Canvas.SetActive(true);
-        tobj.SetActive(true);
+        helpTextObject.SetActive(true);
         Bild1.SetActive(true);
         Bild2.SetActive(true);
 
-        t.text = s;
+        helpText.text = s;
     }
 
     public void noDisplay() {
-        tobj.SetActive(false);
+        helpTextObject.SetActive(false);
         Bild1.SetActive(false);
         Bild2.SetActive(false);
         Canvas.SetActive(false);

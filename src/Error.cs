@@ -7,7 +7,6 @@ public class Error : MonoBehaviour {
         // Only a non-zero error number shows the panel.
         if(GameControl.control.getErrorNumb() != 0) {
             setError(GameControl.control.getErrorString());
-        } else {
         }
     }
 
@@ -19,6 +18,6 @@ public class Error : MonoBehaviour {
         // The first child is the panel, and its first child holds the Text. The message gets a
         // German prefix.
         transform.GetChild(0).gameObject.SetActive(true);
-        ((Text)transform.GetChild(0).GetChild(0).GetComponent<Text>()).text = "Ein Fehler ist passiert beim Laden der Daten: " + s;
+        transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Ein Fehler ist passiert beim Laden der Daten: " + s;
     }
 }

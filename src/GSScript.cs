@@ -129,9 +129,9 @@ public class GSScript : MonoBehaviour {
 		return speedAll;
 	}
 
-	public void StaplerinFabrik(BigNumber i)
+	public void StaplerinFabrik(BigNumber menge)
 	{
-		addFabrik (i);
+		addFabrik (menge);
 	}
 
 	//Code fand ich zu nice zum Immerwiederholen
@@ -152,21 +152,21 @@ public class GSScript : MonoBehaviour {
 		return null;
 	}
 
-	void entnehmenSilo(BigNumber i)
+	void entnehmenSilo(BigNumber menge)
 	{
 		if (VisuData.ID == 20)
-			GameControl.control.SceneVars [GameControl.control.lastopend].VorratSilo1 -= i;
+			GameControl.control.SceneVars [GameControl.control.lastopend].VorratSilo1 -= menge;
 		else if(VisuData.ID == 21)
-			GameControl.control.SceneVars [GameControl.control.lastopend].VorratSilo2 -= i;
+			GameControl.control.SceneVars [GameControl.control.lastopend].VorratSilo2 -= menge;
 		VisuData.resetTexts ();
 	}
 
-	void addFabrik(BigNumber i)
+	void addFabrik(BigNumber menge)
 	{
 		if (VisuData.ID == 20)
-			GameControl.control.SceneVars [GameControl.control.lastopend].VorratFabrik1 += i;
+			GameControl.control.SceneVars [GameControl.control.lastopend].VorratFabrik1 += menge;
 		else if(VisuData.ID == 21)
-			GameControl.control.SceneVars [GameControl.control.lastopend].VorratFabrik2 += i;
+			GameControl.control.SceneVars [GameControl.control.lastopend].VorratFabrik2 += menge;
 		
 		VisuData.resetTexts ();
 	}
