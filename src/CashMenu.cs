@@ -28,16 +28,16 @@ public class CashMenu : MonoBehaviour {
 
     public void OnIdleCashClicked()
     {
-        GameControl.control.MessageCostume(LanguageManager.lang.clicked_idlecash, false);
+        GameControl.control.MessageCustom(LanguageManager.lang.clicked_idlecash, false);
     }
 
     public void OnCashClicked()
     {
-        GameControl.control.MessageCostume(LanguageManager.lang.clicked_cash, false);
+        GameControl.control.MessageCustom(LanguageManager.lang.clicked_cash, false);
     }
 
     public void OnSuperCashClicked()
     {
-        GameControl.control.MessageCostume(LanguageManager.lang.clicked_supercash, false);
+        GameControl.control.MessageCustom(LanguageManager.lang.clicked_supercash, false);
     }
 }

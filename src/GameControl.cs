@@ -447,7 +447,7 @@ public class GameControl : MonoBehaviour
             data.idleBoostLaufzeit = idleBoostLaufzeit;
             data.idleBoostFaktor = idleBoostFaktor;
             data.init = init;
-            data. nextVideo = nextVideo;
+            data.nextVideo = nextVideo;
             data.usedFacebookCode = usedFacebookCode;
             data.usedSecretCode = usedSecretCode;
             data.usedPlayStoreCode = usedPlayStoreCode;
@@ -489,11 +489,7 @@ public class GameControl : MonoBehaviour
             {
                 BinaryFormatter bf = new BinaryFormatter();
                 using FileStream file = File.Create(Application.persistentDataPath + "/playerInfo" + i + "." + fileversion);
-                SceneData data = new SceneData();
-
-                // The live SceneData object is serialized as it is; the new instance created above
-                // is discarded.
-                data = SceneVars[i];
+                SceneData data = SceneVars[i];
 
                 if (file != null && data != null) //Failsafe: data was tested
                 {
@@ -671,8 +667,7 @@ public class GameControl : MonoBehaviour
         // visited" and returns zero away time.
         if (SceneVars[i].lastTimeHere.Year != 2001)
         {
-            TimeSpan ts = System.DateTime.UtcNow - SceneVars[i].lastTimeHere;
-            return ts;
+            return System.DateTime.UtcNow - SceneVars[i].lastTimeHere;
         }
         else
         {
@@ -786,24 +781,24 @@ public class GameControl : MonoBehaviour
     {
         BigNumber Cash;
         int SuperCash;
-        bool what;
+        bool isSuperCash;
         bool isDoubleBonus;
 
         public BonusReturn(int superCash)
         {
             SuperCash = superCash;
-            what = true;
+            isSuperCash = true;
         }
         public BonusReturn(BigNumber cash, bool DoubleBonus)
         {
             Cash = cash;
             isDoubleBonus = DoubleBonus;
-            what = false;
+            isSuperCash = false;
         }
 
         public bool whatBonus()
         {
-            return what;
+            return isSuperCash;
         }
         public int getBonusSC()
         {
@@ -829,8 +824,7 @@ public class GameControl : MonoBehaviour
     {
         if (UnityEngine.Random.value > 0.1)
         {
-            BigNumber c = new BigNumber();
-            c = (getTotalIdleCash()*(UnityEngine.Random.value+0.5f)*f* (10f));
+            BigNumber c = (getTotalIdleCash()*(UnityEngine.Random.value+0.5f)*f* (10f));
             if (c < new BigNumber(1, 0)) { c = new BigNumber(1, 0); }
             // Added directly, so an idle boost does not multiply bonus cash.
             gesamtVermoegen += c;
@@ -894,12 +888,12 @@ public class GameControl : MonoBehaviour
     public BigNumber getTotalIdleCash()
     {
 
-        BigNumber tmp = new BigNumber();
+        BigNumber total = new BigNumber();
         for(int i = 0; i < LevelsAvaillable; i++)
         {
-            tmp += SceneVars[i].idleCash;
+            total += SceneVars[i].idleCash;
         }
-        return tmp;
+        return total;
     }
 
     public void eraseGesamtVermoegen()
@@ -950,11 +944,11 @@ public class GameControl : MonoBehaviour
             MessageBox = GameObject.FindWithTag("TextMessage").GetComponent<TextMessage>();
         }
     }
-    public void MessageCostume(string s,bool b)
+    public void MessageCustom(string s,bool b)
     {
         findMessageBox();
 
-        MessageBox.costum(s,b);
+        MessageBox.custom(s,b);
 
     }
     public string getErrorString()
@@ -1013,7 +1007,7 @@ public class GameControl : MonoBehaviour
     /// </summary>
     public void NotificationsPrepare()
     {
-        int ShelfLevelCount = 0;
+        int sceneIndex = 0;
         int IngID;
         int IngScenario;
         int IngLevel;
@@ -1032,14 +1026,14 @@ public class GameControl : MonoBehaviour
         // product names.
         foreach (GameControl.SceneData sd in SceneVars)
         {
-            for (int h = 0; h < SolidLevelInfo.info.SiloCount[ShelfLevelCount]; h++)
+            for (int h = 0; h < SolidLevelInfo.info.SiloCount[sceneIndex]; h++)
             {
                 // Only shelves below level 5, within the open silos and in unlocked scenes are
                 // counted.
                 if (sd.shelfLevelInfo[h] < 5 && sd.SilosOpen>=h+1&&!sd.locked)
                 {
                     IngID = h;
-                    IngScenario = ShelfLevelCount;
+                    IngScenario = sceneIndex;
                     IngLevel = sd.shelfLevelInfo[h];
                     tmpIngPrice = shelfmath.berechneShelfBasisKosten(IngID, IngLevel, IngScenario);
                     // Only prices above the current money count, since an affordable upgrade does
@@ -1053,16 +1047,16 @@ public class GameControl : MonoBehaviour
                     }
                 }
             }
-            if (sd.SilosOpen < SolidLevelInfo.info.SiloCount[ShelfLevelCount] && !sd.locked)
+            if (sd.SilosOpen < SolidLevelInfo.info.SiloCount[sceneIndex] && !sd.locked)
             {
-                tmpSiloPrice = SolidLevelInfo.info.SiloPrice[ShelfLevelCount][sd.SilosOpen];
+                tmpSiloPrice = SolidLevelInfo.info.SiloPrice[sceneIndex][sd.SilosOpen];
                 if (tmpSiloPrice < nearestSilo && tmpSiloPrice>getGesamtVermoegen())
                 {
                     nearestSilo = tmpSiloPrice;
-                    nearestSiloScenario = ShelfLevelCount;
+                    nearestSiloScenario = sceneIndex;
                 }
             }
-            ShelfLevelCount++;
+            sceneIndex++;
         }
 
         // The reminders below divide by the total idle cash, so they wait until there is some.
@@ -1076,22 +1070,22 @@ public class GameControl : MonoBehaviour
             if (secondsToReach != -1)
             {
                 TimeSpan tts = TimeSpan.FromSeconds(secondsToReach*10);
-                string name;
+                string productName;
                 switch (nearestIngScenario)
                 {
-                    case 0: name = LanguageManager.lang.brownie; break;
-                    case 1: name = LanguageManager.lang.cookie; break;
-                    case 2: name = LanguageManager.lang.pancake; break;
-                    case 3: name = LanguageManager.lang.donut; break;
-                    case 4: name = LanguageManager.lang.cupcake; break;
-                    default: name = "."; break;
+                    case 0: productName = LanguageManager.lang.brownie; break;
+                    case 1: productName = LanguageManager.lang.cookie; break;
+                    case 2: productName = LanguageManager.lang.pancake; break;
+                    case 3: productName = LanguageManager.lang.donut; break;
+                    case 4: productName = LanguageManager.lang.cupcake; break;
+                    default: productName = "."; break;
                 }
                 Assets.SimpleAndroidNotifications.NotificationParams notificationParamsIngredientShelf = new Assets.SimpleAndroidNotifications.NotificationParams
                 {
                     Id = 1,
                     Delay = tts,
                     Title = LanguageManager.lang.notification_ingredient_title,
-                    Message = name+": "+LanguageManager.lang.notification_ingredient_message,
+                    Message = productName+": "+LanguageManager.lang.notification_ingredient_message,
                     Ticker = LanguageManager.lang.notification_ingredient_ticker,
                     Sound = false,
                     Vibrate = true,
@@ -1127,22 +1121,22 @@ public class GameControl : MonoBehaviour
             if (secondsToReach != -1)
             {
                 TimeSpan tts = TimeSpan.FromSeconds(secondsToReach*10);
-                string name;
+                string productName;
                 switch (nearestSiloScenario)
                 {
-                    case 0: name = LanguageManager.lang.brownie; break;
-                    case 1: name = LanguageManager.lang.cookie; break;
-                    case 2: name = LanguageManager.lang.pancake; break;
-                    case 3: name = LanguageManager.lang.donut; break;
-                    case 4: name = LanguageManager.lang.cupcake; break;
-                    default: name = "."; break;
+                    case 0: productName = LanguageManager.lang.brownie; break;
+                    case 1: productName = LanguageManager.lang.cookie; break;
+                    case 2: productName = LanguageManager.lang.pancake; break;
+                    case 3: productName = LanguageManager.lang.donut; break;
+                    case 4: productName = LanguageManager.lang.cupcake; break;
+                    default: productName = "."; break;
                 }
                 Assets.SimpleAndroidNotifications.NotificationParams notificationParamsNextSilo = new Assets.SimpleAndroidNotifications.NotificationParams
                 {
                     Id = 3,
                     Delay = tts,
                     Title = LanguageManager.lang.notification_ingredientsilo_title,
-                    Message = name + ": " + LanguageManager.lang.notification_ingredientsilo_message,
+                    Message = productName + ": " + LanguageManager.lang.notification_ingredientsilo_message,
                     Ticker = LanguageManager.lang.notification_ingredientsilo_ticker,
                     Sound = false,
                     Vibrate = true,

@@ -196,7 +196,7 @@ public class GebaeckAnimation : MonoBehaviour
 
 	private void AllChildsVisible(bool b)
 	{
-		for (int i = 0; i < transform.Find ("Canvas").transform.childCount; i++) {
+		for (int i = 0; i < transform.Find ("Canvas").childCount; i++) {
 			transform.Find ("Canvas").GetChild(i).gameObject.SetActive(b);
 		}
 	}

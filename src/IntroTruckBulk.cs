@@ -3,13 +3,13 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Truck driven by the state value in position: 0 paint, 10 claim a slot, 15/20 drive to the slot
+/// Truck driven by its state value: 0 paint, 10 claim a slot, 15/20 drive to the slot
 /// and move up the queue, 30 wait or load, 40 leave and pay, 50 drive off and destroy.
 /// </summary>
 public class IntroTruckBulk : MonoBehaviour
 {
-    private int position;
-    private int myposition;
+    private int state;
+    private int slot;
     Vector3 velo = Vector3.zero;
     private float targetxPos;
     bool init = false;
@@ -36,7 +36,7 @@ public class IntroTruckBulk : MonoBehaviour
 
         float[] backwardstarget = { 14, 8.87f, -15.5f, -1.17f };
 
-        switch (position)
+        switch (state)
         {
             case 0:
                     // Runs once per truck. Renderer.materials returns this renderer's own material
@@ -47,19 +47,19 @@ public class IntroTruckBulk : MonoBehaviour
                         { mat.SetColor("_Color", new Color(UnityEngine.Random.value, UnityEngine.Random.value, UnityEngine.Random.value)); }
                         
                     }
-                    position = 10;
+                    state = 10;
                     break;
             case 10:
                 // Claims the slot just behind the rearmost occupied one.
-                myposition = GetComponentInParent<IntroTruckOrder>().gethighestUnused();
-                GetComponentInParent<IntroTruckOrder>().reserveUnused(myposition);
+                slot = GetComponentInParent<IntroTruckOrder>().gethighestUnused();
+                GetComponentInParent<IntroTruckOrder>().reserveUnused(slot);
                 alreadyFreedLast = false;
-                targetxPos = GetComponentInParent<IntroTruckOrder>().getPositionValue(myposition);
-                position = 15;
+                targetxPos = GetComponentInParent<IntroTruckOrder>().getPositionValue(slot);
+                state = 15;
                 break;
             case 15:
-                targetxPos = GetComponentInParent<IntroTruckOrder>().getPositionValue(myposition);
-                position = 20;
+                targetxPos = GetComponentInParent<IntroTruckOrder>().getPositionValue(slot);
+                state = 20;
                 break;
             case 20:
                 {
@@ -76,16 +76,16 @@ public class IntroTruckBulk : MonoBehaviour
                             // first arrival frees nothing behind it.
                             if (init)
                             {
-                                GetComponentInParent<IntroTruckOrder>().freePosition(myposition + 1);
+                                GetComponentInParent<IntroTruckOrder>().freePosition(slot + 1);
                                 alreadyFreedLast = true;
                                 Debug.Log("freed");
                             }
-                            if (myposition > 0 && GetComponentInParent<IntroTruckOrder>().reserveUnused(myposition-1))
+                            if (slot > 0 && GetComponentInParent<IntroTruckOrder>().reserveUnused(slot-1))
                             {
-                                position = 15;
+                                state = 15;
                                 alreadyFreedLast = false;
                                 init = true;
-                                myposition--;
+                                slot--;
                             }
                         }
                     }
@@ -99,7 +99,7 @@ public class IntroTruckBulk : MonoBehaviour
                              init = true;
                         }
                         
-                        position = 30;
+                        state = 30;
                     }
                     else
                     {
@@ -110,7 +110,7 @@ public class IntroTruckBulk : MonoBehaviour
             case 30:
                 // Only slot 0 is the loading bay. Passing the current count lets IntroTruckOrder
                 // release the truck once it holds 10.
-                if (myposition == 0)
+                if (slot == 0)
                 {
                     GetComponentInParent<IntroTruckOrder>().setInLoadPosition(true, PaketeTruck);
                     if (GetComponentInParent<IntroTruckOrder>().load())
@@ -127,17 +127,17 @@ public class IntroTruckBulk : MonoBehaviour
                     if (GetComponentInParent<IntroTruckOrder>().start())
                     {
                         GetComponentInParent<IntroTruckOrder>().setInLoadPosition(false, 0);
-                        position = 40;
+                        state = 40;
                     }
                 }
                 else
                 {
                     // A waiting truck moves up as soon as the slot ahead is free.
-                    if (GetComponentInParent<IntroTruckOrder>().reserveUnused(myposition-1))
+                    if (GetComponentInParent<IntroTruckOrder>().reserveUnused(slot-1))
                     {
-                        position = 15;
+                        state = 15;
                         alreadyFreedLast = false;
-                        myposition--;
+                        slot--;
                     }
                 }
                 break;
@@ -148,7 +148,7 @@ public class IntroTruckBulk : MonoBehaviour
                 // Destroy takes effect at the end of the frame, so the move below still runs once.
                 if (transform.localPosition.x >= backwardstarget[1])
                 {
-                    position = 1;
+                    state = 1;
                     Destroy(gameObject);
                 }
                 transform.localPosition = Vector3.SmoothDamp(transform.localPosition, targetPos, ref velo, 1, 3f);
@@ -162,7 +162,7 @@ public class IntroTruckBulk : MonoBehaviour
                     transform.Find("Text").gameObject.SetActive(false);
                     GetComponentInParent<IntroTruckOrder>().freePosition(0);
                     Camera.main.GetComponent<introSkript>().addmoney(PaketeTruck);
-                    position = 50;
+                    state = 50;
                 }
                 transform.localPosition = Vector3.SmoothDamp(transform.localPosition, targetPos, ref velo, 1, 3f);
                 break;

@@ -23,11 +23,11 @@ public class LevelMenu : SimpleMenu<LevelMenu>
     /// Open runs before the data is read, so the menu instance exists when UpdateMenu writes into
     /// its children.
     /// </summary>
-    public static void Show(GameObject lassessein)
+    public static void Show(GameObject station)
     {
         Open();
         // The passed object must carry a UISchnittstellePG component, otherwise this line throws.
-        myProzessGlied = lassessein.GetComponent<UISchnittstellePG>().getData();
+        myProzessGlied = station.GetComponent<UISchnittstellePG>().getData();
         UpdateMenu();
     }
 
@@ -35,8 +35,8 @@ public class LevelMenu : SimpleMenu<LevelMenu>
     /// A disabled button still reaches this handler, so the interactable state decides between
     /// upgrading and explaining why not.
     /// </summary>
-    public void OnUpdateButtonPressed(GameObject myGameObject){
-        if (myGameObject.GetComponent<Button>().IsInteractable()) {
+    public void OnUpdateButtonPressed(GameObject upgradeButton){
+        if (upgradeButton.GetComponent<Button>().IsInteractable()) {
             myProzessGlied.incLevel ();
             UpdateMenu ();
             UpdateButtons ();
@@ -49,7 +49,7 @@ public class LevelMenu : SimpleMenu<LevelMenu>
         }
         else
         {
-            GameControl.control.MessageCostume(LanguageManager.lang.messagebox_level_max,false);
+            GameControl.control.MessageCustom(LanguageManager.lang.messagebox_level_max,false);
         }
     } 
 	
@@ -63,7 +63,7 @@ public class LevelMenu : SimpleMenu<LevelMenu>
 		Menu<LevelMenu>.Instance.gameObject.transform.GetChild(0).GetChild(4).GetChild(1).GetComponent<Text>().text= LanguageManager.lang.level + " " + myProzessGlied.getLevel();
 		//durchsatz 
 		Menu<LevelMenu>.Instance.gameObject.transform.GetChild(0).GetChild(5).GetChild(2).GetComponent<Text>().text= "" + myProzessGlied.getDurchsatz() + " " + LanguageManager.lang.items;
-		Menu<LevelMenu>.Instance.gameObject.transform.GetChild(0).GetChild(6).GetChild(0).GetComponent<Text >().text = ""+myProzessGlied.getKostenNextLevel()+"";
+		Menu<LevelMenu>.Instance.gameObject.transform.GetChild(0).GetChild(6).GetChild(0).GetComponent<Text >().text = ""+myProzessGlied.getKostenNextLevel();
 
         // Exactly one icon is shown per step ID, and IDs 10 and 40 share the first one; any other
         // ID hides all three.

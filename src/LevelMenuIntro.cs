@@ -19,18 +19,18 @@ public class LevelMenuIntro : SimpleMenu<LevelMenu>
         Hide();
     }
    
-    static public void Show(GameObject lassessein)
+    static public void Show(GameObject station)
     {
         // Open must run before UpdateMenu, which reads Instance. The passed object needs a
         // UISchnittstellePG component.
         Open();
-        myProzessGlied = lassessein.GetComponent<UISchnittstellePG>().getData();
+        myProzessGlied = station.GetComponent<UISchnittstellePG>().getData();
         UpdateMenu();
     }
 
-    public void OnUpdateButtonPressed(GameObject myGameObject)
+    public void OnUpdateButtonPressed(GameObject upgradeButton)
     {
-        if (!myGameObject.GetComponent<Button>().IsInteractable())
+        if (!upgradeButton.GetComponent<Button>().IsInteractable())
         {
             // checkCostLevel returns -1 at the maximum level. Any other value means the upgrade
             // fails only for lack of cash.
@@ -40,7 +40,7 @@ public class LevelMenuIntro : SimpleMenu<LevelMenu>
             }
             else
             {
-                GameControl.control.MessageCostume(LanguageManager.lang.messagebox_level_max, false);
+                GameControl.control.MessageCustom(LanguageManager.lang.messagebox_level_max, false);
             }
             
         }else { 

@@ -111,23 +111,23 @@ public class MaterialFluss : MonoBehaviour
         transform.Find("Produktion").Find("Fabrik2").GetChild(GameControl.control.lastopend).gameObject.SetActive(true);
         transform.Find("Produktion").Find("Fabrik2").GetComponent<MeshRenderer>().materials[0].SetColor("_Color", SolidLevelInfo.info.FabColor[GameControl.control.lastopend]);
 
-        int SCount = SolidLevelInfo.info.SiloCount[GameControl.control.lastopend];
+        int siloCount = SolidLevelInfo.info.SiloCount[GameControl.control.lastopend];
 		BigNumber maxDurchsatz = new BigNumber ();
 		// Sums the throughput of five shelves per silo, at argument 400, over every silo of this
 		// scene.
-		for (int i = 0; i < SCount; i++) {
+		for (int i = 0; i < siloCount; i++) {
 			for (int j = 0; j < 5; j++) {
 				maxDurchsatz += GameControl.control.shelfmath.getShelfDurchsatz (i, j, 400);
 			}
 		}
 
 
-		BigNumber test = new BigNumber ();
+		BigNumber levelDurchsatz = new BigNumber ();
 		int k=0;
 		//1.2^lvl*4*basinit*0.35 =maxdurchsatz
-		while (test < maxDurchsatz) {
-			test = (new BigNumber (1.2, 0) ^ k) * 4f;
-			test = test * GameControl.control.shelfmath.getInitDurchsatz (0, 0) * 0.35f;
+		while (levelDurchsatz < maxDurchsatz) {
+			levelDurchsatz = (new BigNumber (1.2, 0) ^ k) * 4f;
+			levelDurchsatz = levelDurchsatz * GameControl.control.shelfmath.getInitDurchsatz (0, 0) * 0.35f;
 			k++; 
 		}
 		AbData.setMaxLevel (k);

@@ -33,7 +33,7 @@ public class ShelfMenu : SimpleMenu<ShelfMenu>
         // checkCostLevel returns -1 at level 400, where buyLevelUp itself would still level up.
         if (GameControl.control.shelfmath.checkCostLevel(silo, shelf) == -1)
         {
-            GameControl.control.MessageCostume(LanguageManager.lang.messagebox_level_max, false);
+            GameControl.control.MessageCustom(LanguageManager.lang.messagebox_level_max, false);
         }
         else if (GameControl.control.shelfmath.buyLevelUp(silo, shelf))
         {

@@ -94,7 +94,7 @@ public class TextMessage : MonoBehaviour {
         Sound.soundCollection.playSound(0);
     }
 
-    public void costum(string s, bool b)
+    public void custom(string s, bool b)
     {
         text.text = s;
         move = b;

@@ -121,17 +121,17 @@ public class introDummy : MonoBehaviour {
         // These messages about missing stock are shown whether or not the gate is open.
         if (id == 2 && !GameControl.control.getCurrentSceneVars().VorratSilo1.largerThanZero())
         {
-            GameControl.control.MessageCostume(LanguageManager.lang.messagebox_no_dough_silo, false);
+            GameControl.control.MessageCustom(LanguageManager.lang.messagebox_no_dough_silo, false);
         }
         else if (id == 3)
         {
             if (!GameControl.control.getCurrentSceneVars().VorratFabrik1.largerThanZero())
             {
-                GameControl.control.MessageCostume(LanguageManager.lang.messagebox_no_dough, false);
+                GameControl.control.MessageCustom(LanguageManager.lang.messagebox_no_dough, false);
             }
             else if (!GameControl.control.getCurrentSceneVars().VorratFabrik2.largerThanZero())
             {
-                GameControl.control.MessageCostume(LanguageManager.lang.messagebox_no_ingredients, false);
+                GameControl.control.MessageCustom(LanguageManager.lang.messagebox_no_ingredients, false);
             }
         } 
         // Only one action is allowed per opening of the gate. The gate closes again at the end of

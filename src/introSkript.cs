@@ -544,7 +544,7 @@ public class introSkript : MonoBehaviour {
                                 TutorialCanvas.transform.Find("MessageBox").GetComponent<TextMessage>().noCash();
                             }
                         } else {
-                            TutorialCanvas.transform.Find("MessageBox").GetComponent<TextMessage>().costum("SOLD!", false);
+                            TutorialCanvas.transform.Find("MessageBox").GetComponent<TextMessage>().custom("SOLD!", false);
                         }
                     } else if (getvalid("Schild_Update_Silo2")) {
                         if (!automated[1]) {
@@ -559,7 +559,7 @@ public class introSkript : MonoBehaviour {
                                 TutorialCanvas.transform.Find("MessageBox").GetComponent<TextMessage>().noCash();
                             }
                         } else {
-                            TutorialCanvas.transform.Find("MessageBox").GetComponent<TextMessage>().costum("SOLD!", false);
+                            TutorialCanvas.transform.Find("MessageBox").GetComponent<TextMessage>().custom("SOLD!", false);
                         }
                     } else if (getvalid("Schild_Update_Fab")) {
                         if (!automated[2]) {
@@ -574,7 +574,7 @@ public class introSkript : MonoBehaviour {
                                 TutorialCanvas.transform.Find("MessageBox").GetComponent<TextMessage>().noCash();
                             }
                         } else {
-                            TutorialCanvas.transform.Find("MessageBox").GetComponent<TextMessage>().costum("SOLD!", false);
+                            TutorialCanvas.transform.Find("MessageBox").GetComponent<TextMessage>().custom("SOLD!", false);
                         }
                     } else if (getvalid("Schild_Update_Abfuhr")) {
                         automated[3] = true;
