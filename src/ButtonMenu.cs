@@ -81,7 +81,7 @@ public class ButtonMenu : MonoBehaviour
 
         if (OptionsMenu.Instance != null)
         {
-            OptionsMenu.Open();
+            OptionsMenu.RefreshControls();
         }
 
         if (optionsPressed < 2)

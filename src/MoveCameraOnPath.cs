@@ -40,7 +40,7 @@ public class MoveCameraOnPath : MonoBehaviour
         // units per second.
         Camera.main.orthographicSize = Mathf.SmoothDampAngle(Camera.main.orthographicSize, 3.16f, ref velozoom, 0.5f, 5f);
         // Each segment takes 2.5 seconds: transition grows by deltaTime / 2.5 until it passes 1.
-        transition += Time.deltaTime * 1f / 2.5f;
+        transition += Time.deltaTime / 2.5f;
         if (transition > 1)
         {
             transition = 0;
@@ -48,7 +48,7 @@ public class MoveCameraOnPath : MonoBehaviour
             // plus two.
             currentSeg++;
         }
-        else if ((transition < 0))
+        else if (transition < 0)
         {
             transition = 1;
             currentSeg--;

@@ -23,10 +23,9 @@ public class OptionsMenu : SimpleMenu<OptionsMenu>
     }
 
     /// <summary>
-    /// This static Open only refreshes the controls from the saved state and does not show the menu
-    /// itself.
+    /// Refreshes the controls from the saved state; it does not show the menu itself.
     /// </summary>
-    public static void Open()
+    public static void RefreshControls()
     { 
         UpdateToggles(); 
         UpdateDropdown();

@@ -29,7 +29,7 @@ public class PanInOnSign : MonoBehaviour
     float velozoom;
 
     float targetzoom;
-    float zoom;
+    float lastZoom;
 
 
     Camera cam;
@@ -39,7 +39,7 @@ public class PanInOnSign : MonoBehaviour
         cam = Camera.main;
         // World pose the camera flies to when looking at the sign.
         signPosTransl = new Vector3(9.5f, 2.54f, -2.69f);
-        signPosRot = new Vector3(25f, 52.6f, 00f);
+        signPosRot = new Vector3(25f, 52.6f, 0f);
     }
 
     void Update()
@@ -84,7 +84,7 @@ public class PanInOnSign : MonoBehaviour
             // Stores the current position, angle and zoom so PanOut can return to them.
             lastPosTransl = cam.transform.position;
             lastPosRot = cam.transform.rotation.eulerAngles;
-            zoom = cam.orthographicSize;
+            lastZoom = cam.orthographicSize;
             targetzoom = 3.16f;
             targetTransl = signPosTransl;
             targetRot = signPosRot;
@@ -102,7 +102,7 @@ public class PanInOnSign : MonoBehaviour
         {
             targetTransl = lastPosTransl;
             targetRot = lastPosRot;
-            targetzoom = zoom;
+            targetzoom = lastZoom;
             status = 3;
             panning = true;
 

@@ -18,8 +18,8 @@ public class PfeilAnimation : MonoBehaviour
     float phi = 0.0f;
     bool turn = true;
     float speedfactor = 1f;
-    bool BeeingBottleNeck = false;
-    bool availlable = false;
+    bool isBottleNeck = false;
+    bool available = false;
 
     // Use this for initialization
     void Start()
@@ -45,7 +45,7 @@ public class PfeilAnimation : MonoBehaviour
         if (phi >= 3 * (Mathf.PI / 2))
         {
             if (((VisuData.getKostenNextLevel() < GameControl.control.getGesamtVermoegen()) && (Anwedungsgebiet == 0))
-                || ((availlable == true) && (Anwedungsgebiet==1)))
+                || ((available == true) && (Anwedungsgebiet==1)))
             {
                 turn = true;
                 speedfactor = 1f;
@@ -70,17 +70,17 @@ public class PfeilAnimation : MonoBehaviour
         // Spin angle is phi * 90 / π degrees, so one 2π cycle is 180 degrees.
         transform.rotation = Quaternion.Euler(-90,phi/Mathf.PI/4*360, 0);
         // The colour is written only when the bottleneck state changes, not every frame.
-        if ((BeeingBottleNeck == false) && (GameControl.control.AmIBottleNeck(VisuData.ID)))
+        if ((isBottleNeck == false) && (GameControl.control.AmIBottleNeck(VisuData.ID)))
         {
             gameObject.GetComponent<MeshRenderer>().material.color = Color.red;
-            BeeingBottleNeck = true;
+            isBottleNeck = true;
         }
         else
         {
-            if ((BeeingBottleNeck == true) && (!GameControl.control.AmIBottleNeck(VisuData.ID)))
+            if ((isBottleNeck == true) && (!GameControl.control.AmIBottleNeck(VisuData.ID)))
             {
                 gameObject.GetComponent<MeshRenderer>().material.color = Color.yellow;
-                BeeingBottleNeck = false;
+                isBottleNeck = false;
             }
         }
     }
@@ -94,7 +94,7 @@ public class PfeilAnimation : MonoBehaviour
 
     public void buyAvaillable(bool b)
     {
-        availlable = b;
+        available = b;
     }
 
 }

@@ -53,7 +53,7 @@ public class PinchZoom : MonoBehaviour
 
             // Damps from this object's position with a one-second smooth time, so the script must
             // be on the camera.
-            cam.transform.position = Vector3.SmoothDamp(transform.position, target, ref velo, (1f));
+            cam.transform.position = Vector3.SmoothDamp(transform.position, target, ref velo, 1f);
 
             Debug.Log((cam.transform.position.x)+"-"+ (cam.transform.position.y));
         }

@@ -26,7 +26,7 @@ public class ProzessGlied
 	private float ZyklusWarteZeit = 10f;
 	public float TapGeschwindigkeit = 5f;
 	private float GeschwindigkeitNorm = 2f;
-	private float TapFaktorGeschwingkeit = 2f;
+	private float TapFaktorGeschwindigkeit = 2f;
 	private int AnzahlTapfuerBonus = 6;
 
 	public int RezeptZutat1Anzahl = 1;
@@ -52,9 +52,9 @@ public class ProzessGlied
 	/// </summary>
 	public int ID;
 
-	public ProzessGlied(int v)
+	public ProzessGlied(int id)
 	{
-		ID = v;
+		ID = id;
 	}
 
 	/// <summary>
@@ -312,7 +312,7 @@ public class ProzessGlied
 	private void setGeschwindigkeiten()
 	{
 		Geschwindigkeit = GeschwindigkeitNorm;
-		TapGeschwindigkeit = GeschwindigkeitNorm * TapFaktorGeschwingkeit;
+		TapGeschwindigkeit = GeschwindigkeitNorm * TapFaktorGeschwindigkeit;
 	}
 
 	public void setTBM(TextBoxManager t)
@@ -359,18 +359,18 @@ public class ProzessGlied
 
 	private void calcLevelKosten()
 	{
-		BigNumber temp = new BigNumber(1.2, 0);
-		temp = temp ^ Level;
-		temp = temp * 2f;
-		temp = temp * (GameControl.control.shelfmath.getInitDurchsatz(0, 0) * 0.35f);
+		BigNumber kosten = new BigNumber(1.2, 0);
+		kosten = kosten ^ Level;
+		kosten = kosten * 2f;
+		kosten = kosten * (GameControl.control.shelfmath.getInitDurchsatz(0, 0) * 0.35f);
 
 		// Outside init, a cost with exponent 0 and coefficient below 1.8 becomes zero, so cheap
 		// early levels are free.
-		if (!GameControl.control.init && temp.getExp() == 0 && temp.getCoef() < 1.8)
+		if (!GameControl.control.init && kosten.getExp() == 0 && kosten.getCoef() < 1.8)
 		{
-			temp.setZero();
+			kosten.setZero();
 		}
-		KostenNextLevel = temp;
+		KostenNextLevel = kosten;
 
 	}
 

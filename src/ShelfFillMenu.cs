@@ -58,13 +58,13 @@ public class ShelfFillMenu  {
 			switch (clickedSilo) 
 			{
 			case 0: 
-				return FillThirdSceneFirstShelf ();
+				return FillFourthSceneFirstShelf ();
 			case 1: 
-				return FillThirdSceneSecondShelf ();
+				return FillFourthSceneSecondShelf ();
 			case 2: 
-				return FillThirdSceneThirdShelf ();
+				return FillFourthSceneThirdShelf ();
 			case 3: 
-				return FillThirdSceneFourthShelf ();
+				return FillFourthSceneFourthShelf ();
 			default:
 				break;
 			} 
@@ -73,15 +73,15 @@ public class ShelfFillMenu  {
 			switch (clickedSilo) 
 			{
 			case 0: 
-				return FillFourthSceneFirstShelf ();
+				return FillFifthSceneFirstShelf ();
 			case 1: 
-				return FillFourthSceneSecondShelf ();
+				return FillFifthSceneSecondShelf ();
 			case 2: 
-				return FillFourthSceneThirdShelf ();
+				return FillFifthSceneThirdShelf ();
 			case 3: 
-				return FillFourthSceneFourthShelf ();
+				return FillFifthSceneFourthShelf ();
 			case 4: 
-				return FillFourthSceneFifthShelf ();
+				return FillFifthSceneFifthShelf ();
 			default:
 				break;
 			} 
@@ -219,7 +219,7 @@ public class ShelfFillMenu  {
     /// These names are built with the localized dough word, so they follow the language active when
     /// this method is called.
     /// </summary>
-    private shelf[] FillThirdSceneFirstShelf()
+    private shelf[] FillFourthSceneFirstShelf()
     {
         temp[0].colour = Color.white;
         temp[0].text = "Donut "+LanguageManager.lang.teig;
@@ -238,7 +238,7 @@ public class ShelfFillMenu  {
         temp[4].imageIndex = 5;
         return temp;
     }
-    private shelf[] FillThirdSceneSecondShelf()
+    private shelf[] FillFourthSceneSecondShelf()
     {
         temp[0].colour = Color.white;
         temp[0].text = "Strawberry Icing";
@@ -257,7 +257,7 @@ public class ShelfFillMenu  {
         temp[4].imageIndex = 5;
         return temp;
     }
-    private shelf[] FillThirdSceneThirdShelf()
+    private shelf[] FillFourthSceneThirdShelf()
     {
         temp[0].colour = Color.white;
         temp[0].text = "Marshmallow";
@@ -276,7 +276,7 @@ public class ShelfFillMenu  {
         temp[4].imageIndex = 5;
         return temp;
     }
-    private shelf[] FillThirdSceneFourthShelf()
+    private shelf[] FillFourthSceneFourthShelf()
     {
         temp[0].colour = Color.white;
         temp[0].text = "Nougat";
@@ -297,7 +297,7 @@ public class ShelfFillMenu  {
         return temp;
     }
 
-    private shelf[] FillFourthSceneFirstShelf()
+    private shelf[] FillFifthSceneFirstShelf()
     {
         temp[0].colour = Color.white;
         temp[0].text = "Himmelblau";
@@ -316,7 +316,7 @@ public class ShelfFillMenu  {
         temp[4].imageIndex = 5;
         return temp;
     }
-    private shelf[] FillFourthSceneSecondShelf()
+    private shelf[] FillFifthSceneSecondShelf()
     {
         temp[0].colour = Color.white;
         temp[0].text = "Double Choc";
@@ -335,7 +335,7 @@ public class ShelfFillMenu  {
         temp[4].imageIndex = 5;
         return temp;
     }
-    private shelf[] FillFourthSceneThirdShelf()
+    private shelf[] FillFifthSceneThirdShelf()
     {
         temp[0].colour = Color.white;
         temp[0].text = "Vanilla Creme";
@@ -354,7 +354,7 @@ public class ShelfFillMenu  {
         temp[4].imageIndex = 5;
         return temp;
     }
-    private shelf[] FillFourthSceneFourthShelf()
+    private shelf[] FillFifthSceneFourthShelf()
     {
         temp[0].colour = Color.white;
         temp[0].text = "Carrot";
@@ -373,7 +373,7 @@ public class ShelfFillMenu  {
         temp[4].imageIndex = 5;
         return temp;
     }
-    private shelf[] FillFourthSceneFifthShelf()
+    private shelf[] FillFifthSceneFifthShelf()
     {
         temp[0].colour = Color.white;
         temp[0].text = "Sweet Cherry'O";

@@ -67,12 +67,12 @@ public class ShelfMath
     public BigNumber berechneShelfBasisKosten(int Silo, int ShelfOpen, int aktuelleSzene)
     {
     int  gewicht = calcShelfGewicht(Silo, ShelfOpen, aktuelleSzene);
-        BigNumber bN = new BigNumber(19, 0);
-        bN ^= gewicht;
-        bN *= 160f;
-        bN *= 1 / (3f * Mathf.Sqrt(gewicht + 6f)) + 0.25f;
+        BigNumber kosten = new BigNumber(19, 0);
+        kosten ^= gewicht;
+        kosten *= 160f;
+        kosten *= 1 / (3f * Mathf.Sqrt(gewicht + 6f)) + 0.25f;
 
-        // bN is computed before these branches but only used for weight 5 and above.
+        // kosten is computed before these branches but only used for weight 5 and above.
         if (gewicht == 1) {
             // This returns the shared field itself, not a copy.
             return ShelfCostFirstLevel;
@@ -87,7 +87,7 @@ public class ShelfMath
         {
             return new BigNumber(1.2, 6);
         }else{
-            return bN;
+            return kosten;
         }
         
 
@@ -156,8 +156,7 @@ public class ShelfMath
    
         Silo++;
         ShelfOpen++;
-        int plusgewicht = 0; 
-        plusgewicht = (aktuelleSzene * (aktuelleSzene + 1) / 2 + Silo);
+        int plusgewicht = (aktuelleSzene * (aktuelleSzene + 1) / 2 + Silo);
         return ShelfOpen + 5 * (plusgewicht - 1);//Die Grundgewichtszählung muss jede Szene mit einbezogen werden.
     }
     /// <summary>
@@ -168,26 +167,25 @@ public class ShelfMath
     /// <returns></returns> 
     public int calcCostShelfSuperCash(int Silo)
     {
-        int returner;
+        int superCashKosten;
         if (calcCostShelf(Silo)>GameControl.control.getGesamtVermoegen()) {
             BigNumber dif = (calcCostShelf(Silo)-GameControl.control.getGesamtVermoegen())/GameControl.control.getTotalIdleCash() * SolidLevelInfo.info.ValueSuperCashPerSecond;
-            returner = dif.ToInt32();
+            superCashKosten = dif.ToInt32();
         }
         else
         {          
-           returner = 0;
           // When funds already cover the shelf, the minimum price of 10 is charged.
           return 10;
         }
         
-        if (returner > 10000 || returner < 0)
+        if (superCashKosten > 10000 || superCashKosten < 0)
         {
             return 10000;
         }
 
-        if (returner > 10)
+        if (superCashKosten > 10)
         {
-                    return returner;         
+                    return superCashKosten;         
         }
 
         return 10;
@@ -198,9 +196,7 @@ public class ShelfMath
     /// </summary>
     public BigNumber calcCostLevel(int Silo, int Shelf)
     {
-        BigNumber cost;
-
-        cost = berechneShelfBasisKosten(Silo, Shelf);
+        BigNumber cost = berechneShelfBasisKosten(Silo, Shelf);
         cost *=  (new BigNumber(1.2, 0) ^ GameControl.control.getCurrentSceneVars().LevelPerShelf[Silo, Shelf]) ;
         cost *= 0.08f;
         return cost;

@@ -49,14 +49,14 @@ public class SolidLevelInfo : MonoBehaviour
 
         // The SiloPrice rows give the first-shelf price of silos 1 to 4 for scenes 0 to 4. Index 0
         // is an empty number, since silo 0 is not bought.
-        ShelfMath sM = new ShelfMath();
+        ShelfMath shelfMath = new ShelfMath();
         SiloPrice = new List<BigNumber[]>();
         for (int i = 0; i < 5; i++)
         {
-            SiloPrice.Add(new BigNumber[]{new BigNumber(), sM.berechneShelfBasisKosten(1,0,i),
-                                          sM.berechneShelfBasisKosten(2, 0, i),
-                                          sM.berechneShelfBasisKosten(3, 0, i),
-                                          sM.berechneShelfBasisKosten(4, 0, i)});
+            SiloPrice.Add(new BigNumber[]{new BigNumber(), shelfMath.berechneShelfBasisKosten(1,0,i),
+                                          shelfMath.berechneShelfBasisKosten(2, 0, i),
+                                          shelfMath.berechneShelfBasisKosten(3, 0, i),
+                                          shelfMath.berechneShelfBasisKosten(4, 0, i)});
         }
 
         warteZeiten = new List<TimeSpan>();

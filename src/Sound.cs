@@ -7,7 +7,7 @@ public class Sound : MonoBehaviour {
     public AudioClip[] sounds = new AudioClip[6];
     public static Sound soundCollection;
     bool activeSounds;
-    AudioSource audio1;
+    AudioSource effectSource;
 
     void Awake()
     {
@@ -24,7 +24,7 @@ public class Sound : MonoBehaviour {
     // Use this for initialization
     void Start () {
         // Needs at least two AudioSource components on this object.
-        audio1 = GetComponents<AudioSource>()[1];
+        effectSource = GetComponents<AudioSource>()[1];
         setActiveMusic(!GameControl.control.isMutedMusic);
         setActiveSounds(!GameControl.control.isMutedSounds);
     }
@@ -38,8 +38,8 @@ public class Sound : MonoBehaviour {
     {
         if (activeSounds)
         {
-            audio1.clip = sounds[i];
-            audio1.Play();
+            effectSource.clip = sounds[i];
+            effectSource.Play();
         }
     }
 

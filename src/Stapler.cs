@@ -97,11 +97,11 @@ public class Stapler : MonoBehaviour {
   /// <summary>
   /// Must run before the first Update, because Update rotates Textfeld, which is assigned here.
   /// </summary>
-  public void setGeladen(BigNumber i)
+  public void setGeladen(BigNumber ladung)
     {
-        geladen = i;
+        geladen = ladung;
         Textfeld = transform.Find("Text");
-        Textfeld.GetComponent<TextMesh>().text = i.ToString();
+        Textfeld.GetComponent<TextMesh>().text = ladung.ToString();
     }
 
 }

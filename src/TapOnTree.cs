@@ -19,7 +19,7 @@ public class TapOnTree : MonoBehaviour
     int caseNo;
 
     //auf Test
-    GameObject Instance;
+    GameObject karton;
     Vector3 velo = Vector3.zero;
     GameObject parentObj;
     bool wachsen;
@@ -90,9 +90,9 @@ public class TapOnTree : MonoBehaviour
                     break;
                 case 30:
                     if (BaumWert > 0) {
-                        Instance = Instantiate(PizzaKarton, transform.position, Quaternion.identity) as GameObject;
-                        Instance.GetComponent<Rigidbody>().velocity = new Vector3(0, 5, -2);
-                        Instance.GetComponent<Rigidbody>().AddTorque(new Vector3(-18, 1, 1));
+                        karton = Instantiate(PizzaKarton, transform.position, Quaternion.identity);
+                        karton.GetComponent<Rigidbody>().velocity = new Vector3(0, 5, -2);
+                        karton.GetComponent<Rigidbody>().AddTorque(new Vector3(-18, 1, 1));
                         Sound.soundCollection.playSound(1);
                     }
                     else {

@@ -8,13 +8,13 @@ public class TestDragRectScroll : MonoBehaviour {
 
     float f;
     Vector2 korrektur;
-    int multi = 36;
+    int unitsPerScroll = 36;
 
     // Use this for initialization
     void Start () 
     {
-        korrektur.x = Mathf.Abs(transform.position.x) + 0.5f*multi;
-        korrektur.y = transform.position.y - 0.5f*multi;
+        korrektur.x = Mathf.Abs(transform.position.x) + 0.5f*unitsPerScroll;
+        korrektur.y = transform.position.y - 0.5f*unitsPerScroll;
     }
 	
 	// Update is called once per frame
@@ -29,8 +29,7 @@ public class TestDragRectScroll : MonoBehaviour {
 
     public void OnValueChanged(Vector2 v)
     {
-        Vector3 newpos = new Vector3(v.x*multi - korrektur.x,v.y*multi + korrektur.y, transform.position.z);
-        transform.position = newpos;
+        transform.position = new Vector3(v.x*unitsPerScroll - korrektur.x,v.y*unitsPerScroll + korrektur.y, transform.position.z);
     }
 
 
