@@ -17,7 +17,7 @@ public class TextMessage : MonoBehaviour {
     float velo;
     float laufwert;
     bool move;
-    bool faint;
+    bool fading;
    
     // Use this for initialization
     void Start () {
@@ -52,7 +52,7 @@ public class TextMessage : MonoBehaviour {
             panel.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, -300 + 3 * laufwert);
         }
 
-        if (faint)
+        if (fading)
         {
             // Alpha falls from 200/255 as laufwert rises and reaches 0 at laufwert 100.
             color.a = (- laufwert*2 + 200) / 255;
@@ -112,7 +112,7 @@ public class TextMessage : MonoBehaviour {
         panel.transform.GetComponent<Image>().color = color;
         velo = 0f;
         laufwert = 0f;
-        faint = true;
+        fading = true;
     }
 
     private void stopTheBubble()

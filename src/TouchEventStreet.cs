@@ -139,7 +139,7 @@ public class TouchEventStreet : MonoBehaviour {
 				if (touch.phase == TouchPhase.Ended) {
 					
 					//allow changing shop for small drag action
-					if (Mathf.Abs ((touch.position-touchdown).magnitude) < 4) {
+					if ((touch.position-touchdown).magnitude < 4) {
 							
 							touched (recipient);
 						
@@ -394,7 +394,7 @@ public class TouchEventStreet : MonoBehaviour {
 
 	private void showNextProdukt(int i) {
 		produkte [i].transform.GetChild (0).gameObject.SetActive (true);
-		produkte [i].transform.GetChild (5).gameObject.GetComponent<TextMesh>().text = GameControl.control.SceneVars [i].cost + "";
+		produkte [i].transform.GetChild (5).GetComponent<TextMesh>().text = GameControl.control.SceneVars [i].cost + "";
 		produkte [i].transform.GetChild (1).gameObject.SetActive (false);
 
 		produkte [i].transform.GetChild (4).gameObject.SetActive (true);
@@ -419,7 +419,7 @@ public class TouchEventStreet : MonoBehaviour {
 
 		} else {
 				produkte [i].transform.GetChild (0).gameObject.SetActive (true);
-			produkte [i].transform.GetChild (5).gameObject.GetComponent<TextMesh>().text = GameControl.control.SceneVars [i].cost + "";
+			produkte [i].transform.GetChild (5).GetComponent<TextMesh>().text = GameControl.control.SceneVars [i].cost + "";
 
 
 				produkte [i].transform.GetChild (2).gameObject.SetActive (false);

@@ -7,7 +7,7 @@ using UnityEngine;
 public class TreeBonus : MonoBehaviour {
     public float GeschenkWahrscheinlichkeit = 100;
     private float WahrscheinlichkeitsStrafe = 20f;
-    private float WahscheinlichkeitsWartezeit = 3.0f;
+    private float WahrscheinlichkeitsWartezeit = 3.0f;
 	// Use this for initialization
 	void Start () {
 	   
@@ -17,11 +17,11 @@ public class TreeBonus : MonoBehaviour {
 	void Update () {
         if (GeschenkWahrscheinlichkeit < 100)
         {
-            WahscheinlichkeitsWartezeit += Time.deltaTime;
+            WahrscheinlichkeitsWartezeit += Time.deltaTime;
             // The wait starts at 3, so the first recovery comes after 7 seconds.
-            if (WahscheinlichkeitsWartezeit > 10)
+            if (WahrscheinlichkeitsWartezeit > 10)
             {
-                WahscheinlichkeitsWartezeit = 0;
+                WahrscheinlichkeitsWartezeit = 0;
                 GeschenkWahrscheinlichkeit++;
             }
         }

@@ -10,10 +10,9 @@ public class truck : MonoBehaviour {
     private ProzessGlied VisuData;
     private int VisuID;
     /// <summary>
-    /// Index into the route targets, 0 start, 1 ramp, 2 exit. The loop in case 0 declares its own
-    /// i, so the i++ moves this field to 1.
+    /// Index into the route targets, 0 start, 1 ramp, 2 exit; case 0 moves it to 1.
     /// </summary>
-    private int i = 0;
+    private int zielIndex = 0;
     private GameObject packageItem;
     private int packnumber =0;
     public GameObject VerdientesGeld;
@@ -50,7 +49,7 @@ public class truck : MonoBehaviour {
     private void fahre()
     {
         {
-            packageItem.transform.position = Vector3.SmoothDamp(packageItem.transform.position, VisuData.getFahrziel(i), ref velo, VisuData.getSmoothTime(), VisuData.getGeschwindigkeit());
+            packageItem.transform.position = Vector3.SmoothDamp(packageItem.transform.position, VisuData.getFahrziel(zielIndex), ref velo, VisuData.getSmoothTime(), VisuData.getGeschwindigkeit());
 
         }
     }
@@ -78,13 +77,13 @@ public class truck : MonoBehaviour {
                 }
                 else
                 {
-                    i = 2;
+                    zielIndex = 2;
                     return true;
                 }
             }
             GeladeneAnzahl += GameControl.control.SceneVars[GameControl.control.lastopend].VorratRampe;
             GameControl.control.SceneVars[GameControl.control.lastopend].VorratRampe = new BigNumber();
-            i = 2;
+            zielIndex = 2;
             setText();
             return true;
         }
@@ -121,11 +120,11 @@ public class truck : MonoBehaviour {
             }
             else
             {
-                i = 2;
+                zielIndex = 2;
                 return true;
             }
         }
-        i = 2;
+        zielIndex = 2;
         return true;
     }
 	
@@ -143,7 +142,7 @@ public class truck : MonoBehaviour {
             case 0:
                 packageItem.transform.position = VisuData.getFahrziel(0);
 
-                i++;
+                zielIndex++;
 
                 for (int i = 0; i < VisuData.getKistenproZyklus(); i++)
                 {
@@ -155,13 +154,13 @@ public class truck : MonoBehaviour {
 
             case 10:
                 fahre();
-                if (Math.Abs(VisuData.getFahrziel(i).x - packageItem.transform.position.x) < (0.1))
+                if (Math.Abs(VisuData.getFahrziel(zielIndex).x - packageItem.transform.position.x) < (0.1))
                 {
                     state = 20;
                 }
                 if (ohneHalt)
                 {
-                    i = 2;
+                    zielIndex = 2;
                     state = 70;
                 }
                 break;
@@ -188,7 +187,7 @@ public class truck : MonoBehaviour {
                 if(VisuData.IstAbfuhr())
                 {
                     // Sells only once, after passing x 16 on the way out.
-                    if ((packageItem.transform.position.x > 16) && Verkauft == false && i == 2)
+                    if ((packageItem.transform.position.x > 16) && Verkauft == false && zielIndex == 2)
                     {
                         state = 40;
                     }
@@ -207,7 +206,7 @@ public class truck : MonoBehaviour {
 
                 if (GeladeneAnzahl.largerThanZero() == true)
                 {
-                    GameObject geld1 = (GameObject)Instantiate(VerdientesGeld, packageItem.transform.position, Quaternion.identity);
+                    GameObject geld1 = Instantiate(VerdientesGeld, packageItem.transform.position, Quaternion.identity);
                     geld1.SendMessage("SetWert", GeladeneAnzahl * VisuData.ProduktWert, SendMessageOptions.DontRequireReceiver);
                 }
                 Verkauft = true;
@@ -218,7 +217,7 @@ public class truck : MonoBehaviour {
 
             case 50:
                 fahre();
-                if (Math.Abs(VisuData.getFahrziel(i).x - packageItem.transform.position.x) < (0.1))
+                if (Math.Abs(VisuData.getFahrziel(zielIndex).x - packageItem.transform.position.x) < (0.1))
                 {
                     state = 60;
                 }
@@ -233,7 +232,7 @@ public class truck : MonoBehaviour {
                 if (VisuData.getFahrziel(1).x < packageItem.transform.position.x)
                 {
                     // A hot pickup truck loads everything at once when it passes the ramp. The
-                    // loop ends because every path without a return false sets i and returns true.
+                    // loop ends because every path without a return false sets zielIndex and returns true.
                     while (!ladePaket())
                     {
                     }

@@ -27,7 +27,7 @@ public class TruckVerwaltung : MonoBehaviour {
         // The route runs from x -22 to this ramp and on to x 40 along the ramp's z.
         Fahrziel[0] = new Vector3(-22, 0, transform.position.z);
         Fahrziel[1] = transform.position;
-        Fahrziel[2] = new Vector3(40, 0, transform.position.z); ;
+        Fahrziel[2] = new Vector3(40, 0, transform.position.z);
         VisuData.setFahrziel(Fahrziel);
         VisuData.setIstAbfuhr(Abfuhr);
         gameObject.GetComponent<UISchnittstellePG>().setVisuData(p);
@@ -44,7 +44,7 @@ public class TruckVerwaltung : MonoBehaviour {
     }
     public void makeATruck()
     {
-        Instanz = (GameObject)Instantiate(truck, Fahrziel[0], Quaternion.Euler(-90, 0, 90), transform);
+        Instanz = Instantiate(truck, Fahrziel[0], Quaternion.Euler(-90, 0, 90), transform);
         Instanz.SendMessage("setData", VisuData, SendMessageOptions.DontRequireReceiver);
 
             TruckLaufzeit = VisuData.getTruckWarteZeit();

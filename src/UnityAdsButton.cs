@@ -63,7 +63,7 @@ public class UnityAdsButton : MonoBehaviour
                 if (Menu<AwayCashMenu>.Instance.isActiveAndEnabled)
                 {
                     AwayCashMenu.AwayCashVideoFinished();
-                    AnalyticsEvent.AdComplete(true, (string)null, "AwayCashMenu", null);
+                    AnalyticsEvent.AdComplete(true, null, "AwayCashMenu", null);
                     Debug.Log("Ad AwayCashMenu");
                 }
             if (Menu<BoostMenu>.Instance != null)
@@ -71,7 +71,7 @@ public class UnityAdsButton : MonoBehaviour
                 {
                     BoostMenu.VideoFinished();
                     GameControl.control.setVideoWatched();
-                    AnalyticsEvent.AdComplete(true, (string)null, "BoostMenu", null);
+                    AnalyticsEvent.AdComplete(true, null, "BoostMenu", null);
                     Debug.Log("Ad BoostMenu");
                 }
             // Clears the periodic update flags only after a finished video; skipped or failed

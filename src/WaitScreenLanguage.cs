@@ -9,7 +9,7 @@ public class WaitScreenLanguage : MonoBehaviour {
     void Start()
     {
         //get text field
-        transform.gameObject.GetComponent<Text>().text = LanguageManager.lang.loading;
+        GetComponent<Text>().text = LanguageManager.lang.loading;
     }
 
     // Update is called once per frame

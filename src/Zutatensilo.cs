@@ -54,7 +54,7 @@ public class Zutatensilo : MonoBehaviour {
         {
             // Parented to this silo so that WarteWand can reach this Zutatensilo through
             // transform.parent.
-            GameObject go = Instantiate(Plakatwand,positions.transform.GetChild(ID).transform.position, Quaternion.Euler(new Vector3(-90, 0, -38.137f)),transform);
+            GameObject go = Instantiate(Plakatwand,positions.transform.GetChild(ID).position, Quaternion.Euler(new Vector3(-90, 0, -38.137f)),transform);
             go.GetComponent<WarteWand>().sendID(ID);
             transform.Find("Kosten").gameObject.SetActive(false);
             transform.Find("padlock").gameObject.SetActive(false);

@@ -11,22 +11,22 @@ public class conveyer : MonoBehaviour {
 
     public bool CreateBox() {
         //check for needed roh
-        bool CreateTableRow = false;
+        bool vorratReicht = false;
         // Level 0 needs only VorratFabrik2. Other levels need both stocks above zero.
         if(GameControl.control.lastopend == 0) {
           if(GameControl.control.SceneVars[GameControl.control.lastopend].VorratFabrik2.largerThanZero()) {//Schokolade
-            CreateTableRow = true;
+            vorratReicht = true;
           }
         } else {
           if(GameControl.control.SceneVars[GameControl.control.lastopend].VorratFabrik1.largerThanZero()
           && GameControl.control.SceneVars[GameControl.control.lastopend].VorratFabrik2.largerThanZero()) {
-            CreateTableRow = true;
+            vorratReicht = true;
           }
         }
-        if(CreateTableRow) {
-          GameObject tmpBox = Instantiate(box, new Vector3(1f, 0.21f, -1f), Quaternion.identity, transform);
+        if(vorratReicht) {
+          GameObject neueKiste = Instantiate(box, new Vector3(1f, 0.21f, -1f), Quaternion.identity, transform);
           // SetData on the box withdraws the stock, so the check above must come first.
-          tmpBox.SendMessage("SetData", VisuData);
+          neueKiste.SendMessage("SetData", VisuData);
 
           return true;
         } else {
@@ -54,19 +54,19 @@ public class conveyer : MonoBehaviour {
     private int AnzahlRoh2;
 
     private void Start() {
-        particelSysNorm = transform.Find("Rauch").GetComponent<ParticleSystem>();
-        particelSysWild = transform.Find("RauchWild").GetComponent<ParticleSystem>();
+        particleSysNorm = transform.Find("Rauch").GetComponent<ParticleSystem>();
+        particleSysWild = transform.Find("RauchWild").GetComponent<ParticleSystem>();
         sternSprueh = transform.Find("sternSprueh").GetComponent<ParticleSystem>();
         parentObj = transform.parent.gameObject;
-        particelSysWild.Stop();
+        particleSysWild.Stop();
     }
 
     public void supAutoSpawn() {
         warteZaehler = 0;
     }
     private bool ishot;
-    private ParticleSystem particelSysNorm;
-    private ParticleSystem particelSysWild;
+    private ParticleSystem particleSysNorm;
+    private ParticleSystem particleSysWild;
     private ParticleSystem sternSprueh;
     private float stillHotTime = 1f;
     private float currentHotTime = 1f;
@@ -84,8 +84,8 @@ public class conveyer : MonoBehaviour {
             // Particle systems switch only when the mode changes.
             if(!ishot) {
                 ishot = true;
-                particelSysNorm.Stop();
-                particelSysWild.Play();
+                particleSysNorm.Stop();
+                particleSysWild.Play();
                 sternSprueh.Play();
             }
             if(TapCurrent >= TapTillNewBox) {
@@ -99,8 +99,8 @@ public class conveyer : MonoBehaviour {
             autoSpawn = true;
             if(ishot) {
                 ishot = false;
-                particelSysNorm.Play();
-                particelSysWild.Stop();
+                particleSysNorm.Play();
+                particleSysWild.Stop();
                 sternSprueh.Stop();
             }
         }

@@ -29,11 +29,11 @@ public class conveyerBox : MonoBehaviour {
             speed = VisuData.getGeschwindigkeit();
         }
         Vector3 distanceVect = pos[nextPos] - transform.localPosition;
-        float distance = speed * Time.deltaTime;
-        transform.Translate(distanceVect.normalized * distance, Space.World);
+        float step = speed * Time.deltaTime;
+        transform.Translate(distanceVect.normalized * step, Space.World);
         // Arrival means within one frame's step, e.g. speed 5 at 0.02 s per frame is 0.1 units.
         // The box is not snapped onto the point.
-        if(distanceVect.magnitude <= distance) {
+        if(distanceVect.magnitude <= step) {
             if(nextPos == 0) {
                 nextPos = 1;
             } else {
@@ -80,7 +80,7 @@ public class conveyerBox : MonoBehaviour {
         Textfeld = transform.Find("Text");
         // The text faces a level-wide rotation and shows the load.
         Textfeld.rotation = Quaternion.Euler(SolidLevelInfo.info.Textausrichtung);
-        ((TextMesh)Textfeld.GetComponent<TextMesh>()).text = GeladeneAnzahl.ToString();
+        Textfeld.GetComponent<TextMesh>().text = GeladeneAnzahl.ToString();
         VisuData.resetTexts();
     }
 }

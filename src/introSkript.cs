@@ -919,7 +919,7 @@ public class introSkript : MonoBehaviour {
         if (b && dumbassState != 0) {
             Hand.transform.Find(s).gameObject.SetActive(true);
         } else if (!b) {
-            Hand.transform.Find(s).gameObject.SetActive(false); ;
+            Hand.transform.Find(s).gameObject.SetActive(false);
 
         }
     }

@@ -75,7 +75,7 @@ public class railScript : MonoBehaviour
         float newy = 0.5f * ((2f * p1.y) + (-p0.y + p2.y) * ratio + (2f * p0.y - 5f * p1.y + 4f * p2.y - p3.y) * ratioSquared + (-p0.y + 3f * p1.y - 3f * p2.y + p3.y) * ratioSquared * ratio);
         float newz = 0.5f * ((2f * p1.z) + (-p0.z + p2.z) * ratio + (2f * p0.z - 5f * p1.z + 4f * p2.z - p3.z) * ratioSquared + (-p0.z + 3f * p1.z - 3f * p2.z + p3.z) * ratioSquared * ratio);
 
-        return new Vector3(newx, newy, newz); ;
+        return new Vector3(newx, newy, newz);
     }
 
 

@@ -16,7 +16,7 @@ public class splashScreen : MonoBehaviour {
         // leftover time is lost.
         if (counter > 0.5f) {
             GameObject ps;
-            ps = (GameObject)Instantiate(donut, new Vector3(0f,8f,0f), Quaternion.Euler(0f,0f,0f)).gameObject;
+            ps = Instantiate(donut, new Vector3(0f,8f,0f), Quaternion.Euler(0f,0f,0f)).gameObject;
             counter = 0;
         }
         else
