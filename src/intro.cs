@@ -35,7 +35,7 @@ public class intro : MonoBehaviour {
     /// <summary>
     /// Counts taps on anything other than target. usePointer resets it to 0.
     /// </summary>
-    int randomTouch;
+    int strayTouches;
     bool menuupdated = false;
     bool menuzu = false;
     bool regalgekauft = false;
@@ -126,7 +126,7 @@ public class intro : MonoBehaviour {
                     transform.Find("Canvas").Find("Panel").gameObject.SetActive(false);
                     transform.Find("Canvas").Find("BrownieImage").gameObject.SetActive(false);
                     introText.text = "Hier kommt die erste Teiglieferung.";
-                    randomTouch = 0;
+                    strayTouches = 0;
                     disablePointer();
                     state = 30;
                     // The silo is emptied so that step 30 can detect the first delivery by
@@ -138,7 +138,7 @@ public class intro : MonoBehaviour {
                 break;
             case 30:
                 // After more than five stray taps, the player is asked to wait.
-                if (randomTouch > 5)
+                if (strayTouches > 5)
                 {
                     introText.text = "Gedulde dich einen Moment!";
                 }
@@ -283,7 +283,7 @@ public class intro : MonoBehaviour {
                     // The ingredient silo's arrow is a separate target, so taps on the old arrow
                     // count as stray taps here.
                     target = "PfeilBeispiel2";
-                    randomTouch = 0;
+                    strayTouches = 0;
                     // The continue button is hidden here because this step waits for a tap on the
                     // arrow.
                     DisableWeiter();
@@ -297,7 +297,7 @@ public class intro : MonoBehaviour {
                     state = 108;
                 }
                 // After more than six stray taps, the hint text is changed.
-                if (randomTouch > 6)
+                if (strayTouches > 6)
                 {
                     introText.text = "Tippe dazu auf den Pfeil!";
                 }
@@ -484,9 +484,9 @@ public class intro : MonoBehaviour {
         }
         else
         {
-            randomTouch++;
+            strayTouches++;
             // Five stray taps while a hint is waiting show the hand at once.
-            if(pointerPending && randomTouch >= 5)
+            if(pointerPending && strayTouches >= 5)
             {
                 showPointer();
             }
@@ -514,7 +514,7 @@ public class intro : MonoBehaviour {
     /// </summary>
     void usePointer(int x, int y, int rot)
     {
-        randomTouch = 0;
+        strayTouches = 0;
         pointerPending = true;
         pointerCounter = 0;
         hand.SetActive(false);

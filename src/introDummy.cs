@@ -16,10 +16,9 @@ public class introDummy : MonoBehaviour {
     float counter;
     int introPhase;
     /// <summary>
-    /// This field hides MonoBehaviour.enabled inside this class. It gates ChildTapped and does not
-    /// stop Update.
+    /// Gates ChildTapped; it does not stop Update.
     /// </summary>
-    bool enabled = false;
+    bool tapArmed = false;
     /// <summary>
     /// When set, the building's own auto-spawn is suppressed every frame, and the tap gate reopens
     /// every two seconds.
@@ -102,7 +101,7 @@ public class introDummy : MonoBehaviour {
             // This rearms one tapped action roughly every two seconds.
             if (counter > 2)
             {
-                enabled = true;
+                tapArmed = true;
                 counter = 0;
             }
             else
@@ -114,7 +113,7 @@ public class introDummy : MonoBehaviour {
     }
     public void enable()
     {
-        enabled = true;
+        tapArmed = true;
     }
     public void ChildTapped()
     {
@@ -136,7 +135,7 @@ public class introDummy : MonoBehaviour {
         } 
         // Only one action is allowed per opening of the gate. The gate closes again at the end of
         // this block.
-        if (enabled)
+        if (tapArmed)
         {
             if (id == 1)
             {
@@ -168,7 +167,7 @@ public class introDummy : MonoBehaviour {
             {
                 GetComponent<ZutatenVerwaltung>().CreateIntroStapler();
             }
-            enabled = false;
+            tapArmed = false;
         }
     }
     public void enableScripts()
@@ -192,8 +191,8 @@ public class introDummy : MonoBehaviour {
     }
     public void disableDummyScript()
     {
-        // This uses the inherited Behaviour.enabled, not the field, so this script's Update stops.
-        ((Behaviour)GetComponent<introDummy>()).enabled = false;
+        // Turns the component off, so this script's Update stops.
+        GetComponent<introDummy>().enabled = false;
     }
     /// <summary>
     /// Despite the names, this one turns suppression on, and enableAutoSpawn turns it off.
@@ -208,15 +207,15 @@ public class introDummy : MonoBehaviour {
     }
     /// <summary>
     /// p and Visu are the same object, so both branches change the instance that setData created,
-    /// and each call overwrites it. b selects the delivery lane, where z is 7.51, or the pickup
+    /// and each call overwrites it. isDelivery selects the delivery lane, where z is 7.51, or the pickup
     /// lane, where z is -9.2.
     /// </summary>
-    public ProzessGlied generateData(bool b)
+    public ProzessGlied generateData(bool isDelivery)
     {
         ProzessGlied p = Visu;
         Fahrziel = new Vector3[3];
         float z;
-        if (b)
+        if (isDelivery)
         {
 
             z = 7.51f;

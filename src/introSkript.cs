@@ -58,8 +58,8 @@ public class introSkript : MonoBehaviour {
     private bool everysecond;
     float timer = 0;
     private string LastHand = string.Empty;
-    private int dumbassState = 0;
-    private float correctcounter = 0;
+    private int hintState = 0;
+    private float timeSinceUsefulTap = 0;
     private int correctTap = 0;
     private int wrongTap = 0;
     private bool usefulTap = false;
@@ -71,8 +71,8 @@ public class introSkript : MonoBehaviour {
 
         TextAbfuhr = GameObject.FindWithTag("tutorial_Value_Abfuhr").GetComponent<TextMesh>();
         TextTruck = GameObject.FindWithTag("tutorial_Object_Truck").transform.Find("Text").GetComponent<TextMesh>();
-        Truck = GameObject.FindWithTag("tutorial_Object_Truck").gameObject;
-        Hand = GameObject.FindWithTag("tutorial_Object_Hand").gameObject;
+        Truck = GameObject.FindWithTag("tutorial_Object_Truck");
+        Hand = GameObject.FindWithTag("tutorial_Object_Hand");
         Fab = GameObject.FindWithTag("tutorial_Object_Fab");
         Const = GameObject.FindWithTag("tutorial_Object_Const_Fab");
         ConstSilo2 = GameObject.FindWithTag("tutorial_Object_Const_Silo2");
@@ -87,8 +87,7 @@ public class introSkript : MonoBehaviour {
         CashMenu = GameObject.FindWithTag("tutorial_Canvas").transform.Find("Cash_Menu").GetChild(0).Find("Cash").GetChild(0).GetChild(0).GetComponent<Text>();
 
         TutorialText = GameObject.Find("TutorialText");
-        // The 30 matches the starting initPaketeAbfuhr.
-        TutorialText.GetComponent<Text>().text = LanguageManager.lang.tutorial_sell + " " + "30" + " " + LanguageManager.lang.brownie + ".";
+        TutorialText.GetComponent<Text>().text = LanguageManager.lang.tutorial_sell + " " + initPaketeAbfuhr + " " + LanguageManager.lang.brownie + ".";
 
         TutorialCanvas = GameObject.FindWithTag("tutorial_Canvas");
 
@@ -97,7 +96,7 @@ public class introSkript : MonoBehaviour {
         toggle_build_mode.onClick.AddListener(toggleBuildMode);
 
 
-        padlock = GameObject.FindWithTag("tutorial_Object_padlock").gameObject;
+        padlock = GameObject.FindWithTag("tutorial_Object_padlock");
 
     }
 
@@ -423,9 +422,9 @@ public class introSkript : MonoBehaviour {
                     showHand("handButton", true);
                     showHand("handAbfuhr", false);
                     automated[3] = true;
-                    buy.transform.Find("Schild_Update_Abfuhr").transform.GetChild(0).GetComponent<TextMesh>().text = "SOLD";
-                    buy.transform.Find("Schild_Update_Abfuhr").transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
-                    buy.transform.Find("Schild_Update_Abfuhr").transform.GetChild(1).gameObject.SetActive(false);
+                    buy.transform.Find("Schild_Update_Abfuhr").GetChild(0).GetComponent<TextMesh>().text = "SOLD";
+                    buy.transform.Find("Schild_Update_Abfuhr").GetChild(0).GetChild(0).gameObject.SetActive(false);
+                    buy.transform.Find("Schild_Update_Abfuhr").GetChild(1).gameObject.SetActive(false);
                     introstep = 115;
                     TutorialText.GetComponent<Text>().text = LanguageManager.lang.tutorial_build_mode_close;
                 }
@@ -535,9 +534,9 @@ public class introSkript : MonoBehaviour {
                         if (!automated[0]) {
                             if (money >= preisAutoSilo1) {
                                 automated[0] = true;
-                                buy.transform.Find("Schild_Update_Silo1").transform.GetChild(0).GetComponent<TextMesh>().text = "SOLD";
-                                buy.transform.Find("Schild_Update_Silo1").transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
-                                buy.transform.Find("Schild_Update_Silo1").transform.GetChild(1).gameObject.SetActive(false);
+                                buy.transform.Find("Schild_Update_Silo1").GetChild(0).GetComponent<TextMesh>().text = "SOLD";
+                                buy.transform.Find("Schild_Update_Silo1").GetChild(0).GetChild(0).gameObject.SetActive(false);
+                                buy.transform.Find("Schild_Update_Silo1").GetChild(1).gameObject.SetActive(false);
                                 money -= preisAutoSilo1;
                                 setText();
                             } else {
@@ -550,9 +549,9 @@ public class introSkript : MonoBehaviour {
                         if (!automated[1]) {
                             if (money >= preisAutoSilo2) {
                                 automated[1] = true;
-                                buy.transform.Find("Schild_Update_Silo2").transform.GetChild(0).GetComponent<TextMesh>().text = "SOLD";
-                                buy.transform.Find("Schild_Update_Silo2").transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
-                                buy.transform.Find("Schild_Update_Silo2").transform.GetChild(1).gameObject.SetActive(false);
+                                buy.transform.Find("Schild_Update_Silo2").GetChild(0).GetComponent<TextMesh>().text = "SOLD";
+                                buy.transform.Find("Schild_Update_Silo2").GetChild(0).GetChild(0).gameObject.SetActive(false);
+                                buy.transform.Find("Schild_Update_Silo2").GetChild(1).gameObject.SetActive(false);
                                 money -= preisAutoSilo2;
                                 setText();
                             } else {
@@ -565,9 +564,9 @@ public class introSkript : MonoBehaviour {
                         if (!automated[2]) {
                             if (money >= preisAutoFab) {
                                 automated[2] = true;
-                                buy.transform.Find("Schild_Update_Fab").transform.GetChild(0).GetComponent<TextMesh>().text = "SOLD";
-                                buy.transform.Find("Schild_Update_Fab").transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
-                                buy.transform.Find("Schild_Update_Fab").transform.GetChild(1).gameObject.SetActive(false);
+                                buy.transform.Find("Schild_Update_Fab").GetChild(0).GetComponent<TextMesh>().text = "SOLD";
+                                buy.transform.Find("Schild_Update_Fab").GetChild(0).GetChild(0).gameObject.SetActive(false);
+                                buy.transform.Find("Schild_Update_Fab").GetChild(1).gameObject.SetActive(false);
                                 money -= preisAutoFab;
                                 setText();
                             } else {
@@ -578,9 +577,9 @@ public class introSkript : MonoBehaviour {
                         }
                     } else if (getvalid("Schild_Update_Abfuhr")) {
                         automated[3] = true;
-                        buy.transform.Find("Schild_Update_Abfuhr").transform.GetChild(0).GetComponent<TextMesh>().text = "SOLD";
-                        buy.transform.Find("Schild_Update_Abfuhr").transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
-                        buy.transform.Find("Schild_Update_Abfuhr").transform.GetChild(1).gameObject.SetActive(false);
+                        buy.transform.Find("Schild_Update_Abfuhr").GetChild(0).GetComponent<TextMesh>().text = "SOLD";
+                        buy.transform.Find("Schild_Update_Abfuhr").GetChild(0).GetChild(0).gameObject.SetActive(false);
+                        buy.transform.Find("Schild_Update_Abfuhr").GetChild(1).gameObject.SetActive(false);
                     }
                 }
                 break;
@@ -683,23 +682,23 @@ public class introSkript : MonoBehaviour {
             Truck.transform.localPosition = Vector3.SmoothDamp(Truck.transform.localPosition, vec, ref velo, 1f, 3f);
         }
 
-        // In state 0 hands stay hidden until correctcounter passes 5 seconds; getvalid resets it
+        // In state 0 hands stay hidden until timeSinceUsefulTap passes 5 seconds; getvalid resets it
         // on each useful tap. State 1 keeps the last hand shown until the sixth useful tap, then
         // hides it again.
-        switch (dumbassState) {
+        switch (hintState) {
             case 0:
-                if (correctcounter > 5f) {
-                    dumbassState = 1;
-                    correctcounter = 0f;
+                if (timeSinceUsefulTap > 5f) {
+                    hintState = 1;
+                    timeSinceUsefulTap = 0f;
                     correctTap = 0;
                     showHand(true);
                 } else {
-                    correctcounter += Time.deltaTime;
+                    timeSinceUsefulTap += Time.deltaTime;
                 }
                 break;
             case 1:
                 if (correctTap > 5) {
-                    dumbassState = 0;
+                    hintState = 0;
                     showHand(false);
                 }
                 break;
@@ -722,7 +721,7 @@ public class introSkript : MonoBehaviour {
             if (usefulTap) {
                 correctTap++;
                 Debug.Log("useful! #" + correctTap);
-                correctcounter = 0;
+                timeSinceUsefulTap = 0;
                 usefulTap = false;
             }
             return true;
@@ -807,7 +806,7 @@ public class introSkript : MonoBehaviour {
 
                 roh1--;
                 roh2--;
-                GameObject TempBox = Instantiate(Box, new Vector3(1, 0.21f, -1), Quaternion.identity);
+                Instantiate(Box, new Vector3(1, 0.21f, -1), Quaternion.identity);
                 // Before step 90 the text counts down roh2, which is the goal of step 50. In step
                 // 90 lang_count counts the current goal of 20 and restarts at 20 when it reaches
                 // 0.
@@ -914,9 +913,9 @@ public class introSkript : MonoBehaviour {
         if (b) {
             LastHand = s;
         }
-        // Hands only become visible while dumbassState is not 0. LastHand is still recorded so
+        // Hands only become visible while hintState is not 0. LastHand is still recorded so
         // that showHand(true) can bring back the latest hint. Hiding always applies.
-        if (b && dumbassState != 0) {
+        if (b && hintState != 0) {
             Hand.transform.Find(s).gameObject.SetActive(true);
         } else if (!b) {
             Hand.transform.Find(s).gameObject.SetActive(false);
@@ -943,9 +942,9 @@ public class introSkript : MonoBehaviour {
         build_mode = !build_mode;
         state(build_mode);
         if (build_mode) {
-            GameObject.Find("Toggle_Build").gameObject.GetComponent<Button>().image.color = Color.white;
+            GameObject.Find("Toggle_Build").GetComponent<Button>().image.color = Color.white;
         } else {
-            GameObject.Find("Toggle_Build").gameObject.GetComponent<Button>().image.color = Color.black;
+            GameObject.Find("Toggle_Build").GetComponent<Button>().image.color = Color.black;
         }
         Debug.Log("Button Toggle" + build_mode);
     }

@@ -84,7 +84,7 @@ public class introTake2 : MonoBehaviour {
         // frame only while the tutorial is live. It scans the whole scene each time, so its cost
         // grows with the number of TextMesh objects.
         if (introPhase < 9000) {
-            setTutorialText();
+            styleTextMeshes();
         }
         // Each case runs for a single frame or waits on a condition. Phases are spaced out so
         // steps can be inserted, and values that jump backwards repeat earlier steps.
@@ -370,41 +370,41 @@ public class introTake2 : MonoBehaviour {
             case 150:
                 //set Constant text! spawn tag per level base on level values and when 100% then go on
                 GameObject.FindGameObjectWithTag("DynHilfe").SendMessage("displayOtherInformation", LanguageManager.lang.intro_automate_rest);
-                int c = 0;
+                int upgradedStations = 0;
                 if (GameControl.control.getCurrentSceneVars().levelAn1 > 0) {
                     An1.GetComponent<introDummy>().enableScripts();
                     An1.GetComponent<introDummy>().enabled = false;
                     LevelTagAn.SetActive(true);
-                    c++;
+                    upgradedStations++;
                 }
                 if (GameControl.control.getCurrentSceneVars().levelGSS1 > 0) {
                     GSS1.GetComponent<introDummy>().enableScripts();
                     GSS1.GetComponent<introDummy>().enabled = false;
                     LevelTagGSS.SetActive(true);
-                    c++;
+                    upgradedStations++;
                 }
                 if (GameControl.control.getCurrentSceneVars().levelProd > 0) {
                     Produktion.GetComponent<introDummy>().enableScripts();
                     Produktion.GetComponent<introDummy>().enabled = false;
                     LevelTagFab.SetActive(true);
-                    c++;
+                    upgradedStations++;
                 }
                 if (GameControl.control.getCurrentSceneVars().levelAb > 0) {
                     Ab.GetComponent<introDummy>().enableScripts();
                     Ab.GetComponent<introDummy>().enabled = false;
                     LevelTagAb.SetActive(true);
-                    c++;
+                    upgradedStations++;
                 }
                 // Every frame, each station with a level above 0 gets its real scripts enabled and
                 // its tutorial dummy turned off. The tutorial ends only when all four stations
                 // have been upgraded, in any order.
-                if (c == 4) {
+                if (upgradedStations == 4) {
                     #region close intro
                     GameObject.FindGameObjectWithTag("DynHilfe").SendMessage(
                               "displayOtherInformation", LanguageManager.lang.intro_automate_done);
                     introPhase = 160;
                     setIntroStep(8);
-                    Debug.Log("exit on " + c);
+                    Debug.Log("exit on " + upgradedStations);
                     Camera.main.GetComponent<TouchEventIntro>().enabled = false;
                     Camera.main.GetComponent<TouchEvent>().enabled = true;
                     // Setting init makes Start go straight to the teardown phase on later loads,
@@ -551,7 +551,7 @@ public class introTake2 : MonoBehaviour {
         //be aware of acceptable analytic verbs ;)
         Debug.Log("TutoStep" + i);
     }
-    private void setTutorialText() {
+    private void styleTextMeshes() {
         foreach (var textMesh in FindObjectsOfType<TextMesh>()) {
             textMesh.color = new Color(0.0863f, 0.3373f, 0.9961f);
             textMesh.GetComponent<Renderer>().material.color = new Color(0.0863f, 0.3373f, 0.9961f);
