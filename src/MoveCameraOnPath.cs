@@ -56,7 +56,7 @@ public class MoveCameraOnPath : MonoBehaviour
 
 
 
-        transform.position = rail.CatmullPositon(currentSeg, transition);
+        transform.position = rail.CatmullPosition(currentSeg, transition);
         transform.rotation = rail.Orientation(currentSeg, transition);
 
     }

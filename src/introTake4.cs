@@ -478,7 +478,7 @@ public class introTake4 : MonoBehaviour {
 	/// </summary>
 	void sendAnalyticsEvent(int i) {
 		if (i > TutorialPassedToStep) {
-			UnityEngine.Analytics.AnalyticsEvent.TutorialStep ((i), "t2");
+			UnityEngine.Analytics.AnalyticsEvent.TutorialStep (i, "t2");
 			Debug.Log ("Tutorial Step" + i);
 			TutorialPassedToStep = i;
 		}

@@ -18,7 +18,7 @@ public class railScript : MonoBehaviour
         nodes = new Transform[transform.childCount];
         for (int i = 0; i < transform.childCount; i++)
         {
-            nodes[i] = transform.GetChild(i).GetComponent<Transform>();
+            nodes[i] = transform.GetChild(i);
         }
 
     }
@@ -34,7 +34,7 @@ public class railScript : MonoBehaviour
         return Vector3.Lerp(p0, p1, ratio);
     }
 
-    public Vector3 CatmullPositon(int seg, float ratio)
+    public Vector3 CatmullPosition(int seg, float ratio)
     {
         Vector3 p0;
         Vector3 p1;

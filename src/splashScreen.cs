@@ -15,8 +15,7 @@ public class splashScreen : MonoBehaviour {
         // Spawns a donut roughly every half second. The timer resets instead of subtracting, so
         // leftover time is lost.
         if (counter > 0.5f) {
-            GameObject ps;
-            ps = Instantiate(donut, new Vector3(0f,8f,0f), Quaternion.Euler(0f,0f,0f)).gameObject;
+            Instantiate(donut, new Vector3(0f,8f,0f), Quaternion.Euler(0f,0f,0f));
             counter = 0;
         }
         else

@@ -5,8 +5,7 @@ public class zz_testNormals : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Recomputes the normals of this object's mesh once at start.
-		Mesh m = GetComponent<MeshFilter>().mesh;
-		m.RecalculateNormals();
+		GetComponent<MeshFilter>().mesh.RecalculateNormals();
 	}
 	
 	// Update is called once per frame

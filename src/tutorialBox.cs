@@ -16,7 +16,7 @@ public class tutorialBox : MonoBehaviour {
         pos = new Vector3[2];
         pos[0].Set(0.92f,0.21f,-6.83f);
         pos[1].Set(-5.77f,0.21f,-6.83f);
-        transform.Find("Text").GetComponent<TextMesh>().text = ""+1;
+        transform.Find("Text").GetComponent<TextMesh>().text = "1";
         transform.Find("Text").rotation = Quaternion.Euler(SolidLevelInfo.info.Textausrichtung);	
 	}
 	
