@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 8, 9 and 12: the boost video, the boost shop and the bonus gifts, through the game's own scripts.
+/// The boost video, the boost shop and the bonus gifts, through the game's own scripts.
 /// </summary>
 public class BoostTests
 {
@@ -89,11 +89,11 @@ public class BoostTests
         new GameObject("ButtonMenu").AddComponent<ButtonMenu>().OnBoostShopPressed();
         PlayerLoop.Frame(0.02f);
         Transform panel = BoostShopMenu.Instance.transform.GetChild(0);
-        Func<string> shown = () => string.Concat(Array.ConvertAll(new[] { 1, 2, 3, 4, 5, 6 },
+        Func<string> buyable = () => string.Concat(Array.ConvertAll(new[] { 1, 2, 3, 4, 5, 6 },
             i => panel.GetChild(i).GetChild(3).GetComponent<Button>().interactable ? "1" : "0"));
         Func<int, int, string> text = (row, i) => panel.GetChild(row).GetChild(2).GetChild(i).GetComponent<Text>().text;
         Assert.Equal(("210", "495e2", "774e4", "2x"), (text(1, 1), text(2, 1), text(3, 1), text(6, 1)));
-        Assert.Equal("110111", shown());
+        Assert.Equal("110111", buyable());
 
         // Each button hands its index: the 4 hour boost costs 100, as the second cash pack does.
         BoostShopMenu.Instance.OnButtonClick(0);
@@ -107,7 +107,7 @@ public class BoostTests
         BoostShopMenu.Instance.OnButtonClick(5);
         Assert.Equal(2.1f, gc.getAwayBonusFactor(), 5);
         Assert.Equal("2.1x", text(6, 1));
-        Assert.Equal((0, "000000"), (gc.getSuperCash(), shown()));
+        Assert.Equal((0, "000000"), (gc.getSuperCash(), buyable()));
     }
 
     // Runs until the named box has paid; checks that its text shows what was gained and tells whether it

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 10, 4 and 11: the options, shelf and shop menus, opened the way the bottom bar opens them.
+/// The options, shelf and shop menus, opened the way the bottom bar opens them.
 /// </summary>
 public class MenuTests
 {

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 6 and 7: the shop street and the away cash menu, through the game's own scripts.
+/// The shop street and the away cash menu, through the game's own scripts.
 /// </summary>
 public class StreetTests
 {

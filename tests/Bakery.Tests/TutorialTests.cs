@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 14: the first-run tutorials of scene z1 and of the bakery, through the game's own scripts.
+/// The first-run tutorials of scene z1 and of the bakery, through the game's own scripts.
 /// </summary>
 public class TutorialTests
 {
@@ -32,7 +32,6 @@ public class TutorialTests
     {
         GameObject g = Game.Child(parent, name);
         g.AddComponent<TextMesh>();
-        g.AddComponent<MeshRenderer>();
     }
 
     static Text Label(GameObject parent, string name) => Game.Child(parent, name).AddComponent<Text>();
@@ -327,7 +326,7 @@ public class TutorialTests
         buttons.OnShelfPressed(0);
         Tap(zsArrow);
         Game.Run(0.1f);
-        Menu<ShelfMenu>.Instance.transform.Find("Panel").Find("Panel_background").Find("Panel_texture").Find("Shelf_Buy").Find("Button_Cash").GetComponent<Button>().onClick.Invoke();
+        ShelfMenu.Instance.transform.Find("Panel").Find("Panel_background").Find("Panel_texture").Find("Shelf_Buy").Find("Button_Cash").GetComponent<Button>().onClick.Invoke();
         Game.Run(0.1f);
         Assert.Equal(1, game.SceneVars[0].shelfLevelInfo[0]);
         Assert.True(supply.enabled);
@@ -341,7 +340,7 @@ public class TutorialTests
             buttons.OnLevelPressed(station);
             Tap(station == production ? fabArrow : shippingArrow);
             Game.Run(0.1f);
-            Menu<LevelMenu>.Instance.OnUpdateButtonPressed(Menu<LevelMenu>.Instance.transform.GetChild(0).GetChild(6).gameObject);
+            LevelMenu.Instance.OnUpdateButtonPressed(LevelMenu.Instance.transform.GetChild(0).GetChild(6).gameObject);
             Game.Run(0.1f);
             Assert.Null(station.GetComponent<introDummy>());
             buttons.OnXPressed();

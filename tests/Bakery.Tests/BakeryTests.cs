@@ -3,10 +3,10 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 2, 3 and 5: the bakery's production line, a station upgrade and a silo build, through the
-/// game's own scripts.
+/// The bakery's production line, a station upgrade and a silo build, through the game's own
+/// scripts.
 /// </summary>
-public class BakeryJobsTests
+public class BakeryTests
 {
     static GameObject Part<T>(GameObject parent, string name) where T : Component
     {
@@ -147,9 +147,9 @@ public class BakeryJobsTests
         BigNumber taken = new BigNumber();
         for (int f = 0; f < 1500 && !gc.getGesamtVermoegen().largerThanZero(); f++)
         {
-            BigNumber ramp = new BigNumber(sv.VorratRampe.getCoef(), sv.VorratRampe.getExp());
+            BigNumber stockBefore = new BigNumber(sv.VorratRampe.getCoef(), sv.VorratRampe.getExp());
             PlayerLoop.Frame(0.1f);
-            if (ramp > sv.VorratRampe) taken += ramp - sv.VorratRampe;
+            if (stockBefore > sv.VorratRampe) taken += stockBefore - sv.VorratRampe;
         }
         Assert.True(taken.largerThanZero());
         Assert.Equal((taken * Data(line, "Abfuhr").ProduktWert).ToString(), gc.getGesamtVermoegen().ToString());
